@@ -1,0 +1,27 @@
+using System;
+
+namespace CyroVel.Models
+{
+    public   class Comercio
+    {
+        private int _IdComercio;
+        private string _NombreComercio;
+        private DateTime _Creado;
+        private DateTime? _Modificado;
+        private DateTime? _Eliminado;
+        private bool _envi;
+        private bool _modi;
+        private bool _elim;
+
+        [SQLite.PrimaryKeyAttribute]
+        public int IdComercio { get => _IdComercio; set => _IdComercio = value; }
+        public string NombreComercio { get => _NombreComercio; set => _NombreComercio = value; }
+        public DateTime Creado { get => _Creado; set => _Creado = value; }
+        public DateTime? Modificado { get => _Modificado; set => _Modificado = value; }
+        public DateTime? Eliminado { get => _Eliminado; set => _Eliminado = value; }
+        public bool envi { get => _envi; set => _envi = value; }
+        public bool modi { get => _modi; set => _modi = value; }
+        public bool elim { get => _elim; set => _elim = value; }
+
+    }
+}

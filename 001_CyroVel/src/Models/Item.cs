@@ -1,0 +1,11 @@
+namespace CyroVel.Models
+{
+    public class Item
+    {
+        public string Id { get; set; }
+
+        public string Text { get; set; }
+
+        public string Description { get; set; }
+    }
+}

@@ -1,0 +1,19 @@
+using Acr.UserDialogs;
+using Xamarin.Forms;
+
+namespace CyroVel.Models
+{
+    public partial class Toast
+    {
+        public string mensaje { get; set; }
+        public int duracion { get; set; }
+        public ToastPosition posicion { get; set; }
+
+        public Toast()
+        {
+            this.duracion = 5000;
+            this.posicion = ToastPosition.Bottom;
+            this.color = Color.FromHex("#42ab49");
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using CyroVel.ViewModels;
+using System;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace CyroVel.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class RegistroPuntosPage : ContentPage
+    {
+        public RegistroPuntosPage()
+        {
+            InitializeComponent();
+            BindingContext = new RegistroPuntosPageViewModel();
+        }
+
+        private void DatePicker_Clicked(object sender, EventArgs e)
+        {
+            datePicker.IsOpen = true;
+        }
+
+        private void DatePicker_OkButtonClicked(object sender, Syncfusion.XForms.Pickers.DateChangedEventArgs e)
+        {
+            fechaDocumento.Text = string.Format("{0:dd/MM/yyyy}", e.NewValue);
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Internals;
+using Xamarin.Forms.Xaml;
+namespace CyroVel.Views.Templates
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    [global::Xamarin.Forms.Internals.PreserveAttribute(AllMembers = true)]
+    public partial class NavigationTileTemplate : Grid
+    {
+        public NavigationTileTemplate()
+        {
+            InitializeComponent();
+        }
+    }
+}
