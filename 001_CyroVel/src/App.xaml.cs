@@ -41,7 +41,7 @@ namespace CyroVel
         public static IDataStore<Models.TipoConsulta> TipoConsultaDataStore => DependencyService.Get<IDataStore<Models.TipoConsulta>>();
         public static IDataStore<Models.Consulta> ConsultaDataStore => DependencyService.Get<IDataStore<Models.Consulta>>();
 
-        public static string baseUrl { get; } = "https://app.example/";
+        public static string baseUrl { get; } = System.Environment.GetEnvironmentVariable("CYROVEL_BASE_URL") ?? "https://app.example/";
         public static string ImageServerPath { get; } = $"{baseUrl}public/images/";
         public static BaseService SQLite { get; } = new BaseService();
         public App()

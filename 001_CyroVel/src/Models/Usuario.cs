@@ -2,7 +2,6 @@ using System;
 using CyroVel.Services;
 using CyroVel.ViewModels;
 using Xamarin.Forms;
-using CyroVel.TinyMvvm;
 using SQLite;
 
 namespace CyroVel.Models

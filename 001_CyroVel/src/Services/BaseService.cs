@@ -1,5 +1,4 @@
 using SQLite;
-using CyroVel.DTO;
 using CyroVel.Models;
 using System;
 using System.IO;

@@ -7,7 +7,6 @@ using Xamarin.Forms.Xaml;
 namespace CyroVel.Styles
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    [XamlFilePath("Styles\\BorderStyles.xaml")]
     [global::Xamarin.Forms.Internals.PreserveAttribute(AllMembers=true)]
     public partial class BorderStyles : global::Xamarin.Forms.ResourceDictionary
     {

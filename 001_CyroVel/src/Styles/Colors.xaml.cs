@@ -3,10 +3,11 @@ using Xamarin.Forms;
 
 namespace CyroVel.Styles
 {
-    public class Colors : ResourceDictionary
+    public partial class Colors : ResourceDictionary
     {
         public Colors()
         {
+            InitializeComponent();
             Color deeppurple = Color.FromRgba(255, 255, 255, 160);
             Color blue = new Color(0.003921568859368563, 0.18039216101169586, 0.545098066329956, 1);
             Color darkred = new Color(0.24705882370471954, 0.0, 0.2549019753932953, 1);

@@ -5,6 +5,8 @@ using Acr.UserDialogs;
 using Xamarin.Essentials;
 using CyroVel;
 using System.Threading.Tasks;
+using CyroVel.Validators;
+using CyroVel.Validators.Rules;
 namespace CyroVel.ViewModels
 {
     [Xamarin.Forms.Internals.Preserve(AllMembers = true)]
@@ -16,7 +18,14 @@ namespace CyroVel.ViewModels
             SignUpCommand = new Command(SignUpClicked);
             SendCommand = new Command(SendClicked);
             Send2Command = new Command(Send2Clicked);
+            ResetCommand = new Command(ResetClicked);
+            Password.Item1.Validations.Add(new IsNotNullOrEmptyRule<string> { ValidationMessage = "Contraseña requerida" });
+            Password.Item2.Validations.Add(new IsNotNullOrEmptyRule<string> { ValidationMessage = "Escriba la contraseña otra vez" });
+            Password.Validations.Add(new MatchPairValidationRule<string> { ValidationMessage = "La contraseña no coincide" });
         }
+
+        public ValidatablePair<string> Password { get; } = new ValidatablePair<string>();
+        public Command ResetCommand { get; set; }
 
         public Command SendCommand { get; set; }
         public Command Send2Command { get; set; }
@@ -175,6 +184,46 @@ namespace CyroVel.ViewModels
             catch (Exception ex)
             {
                 Toast toast = new Toast();
+                toast.mensaje = ex.Message;
+                toast.color = Color.IndianRed;
+                mensajeToast(toast);
+            }
+            finally
+            {
+                progress.Hide();
+                IsBusy = false;
+            }
+        }
+
+        async void ResetClicked(object obj)
+        {
+            if (!Password.Validate() || IsBusy)
+                return;
+
+            IsBusy = true;
+            Toast toast = new Toast();
+            var progress = UserDialogs.Instance.Loading("Cambiando contraseña...", null, null, true);
+            try
+            {
+                DataJson usuario = new DataJson();
+                usuario.User.Add(new User { name = ((App)App.Current).correo, IdTipoUsuario = 1, pass = Password.Item1.Value });
+
+                respuestaWebApi = await App.Conexion.ServicioAsync("Seguridad/RestablecerClave", Enum.TipoEnvio.POST, usuario, Enum.TipoTiempo.Minutos, 10);
+                if (respuestaWebApi.code == 200)
+                {
+                    toast.mensaje = "Contraseña actualizada con éxito";
+                    mensajeToast(toast);
+                    await Shell.Current.GoToAsync(((App)App.Current).UsuarioLog == null ? "//SimpleLoginPage" : "//SettingsPage");
+                }
+                else
+                {
+                    toast.mensaje = respuestaWebApi.message;
+                    toast.color = Color.OrangeRed;
+                    mensajeToast(toast);
+                }
+            }
+            catch (Exception ex)
+            {
                 toast.mensaje = ex.Message;
                 toast.color = Color.IndianRed;
                 mensajeToast(toast);

@@ -2,7 +2,6 @@ using Acr.UserDialogs;
 using Newtonsoft.Json;
 using Plugin.Permissions;
 using Plugin.Permissions.Abstractions;
-using CyroVel.Helpers;
 using CyroVel.Models;
 using CyroVel.Views;
 using System;

@@ -7,16 +7,9 @@ using Xamarin.Forms.Xaml;
 
 namespace CyroVel.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     [Xamarin.Forms.Internals.Preserve(AllMembers = true)]
     public partial class RegistroPuntosPage : ContentPage
     {
-        #region Object Creation
-        public RegistroPuntosPage()
-        {
-            InitializeComponent();
-        }
-        #endregion
         private void OpenRegistroPuntos(object sender, EventArgs e)
         {
         }

@@ -9,6 +9,8 @@ namespace CyroVel.Views {
 
         private sealed partial class cl {
 
+            internal object[] parentValues;
+
             internal object LoadDataTemplate() {
                 object FindResource(string key) {
                     foreach (var parent in parentValues) {

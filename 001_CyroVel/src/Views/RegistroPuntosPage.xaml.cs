@@ -13,6 +13,8 @@ namespace CyroVel.Views
         {
             InitializeComponent();
             BindingContext = new RegistroPuntosPageViewModel();
+            ControlTemplate = new ControlTemplate(CreateTitleLayout);
+            ProductosList.ItemTemplate = new DataTemplate(() => new cl { parentValues = new object[] { this } }.LoadDataTemplate());
         }
 
         private void DatePicker_Clicked(object sender, EventArgs e)

@@ -1,7 +1,5 @@
 using Syncfusion.ListView.XForms;
 using CyroVel.Controls;
-using CyroVel.Exceptions;
-using CyroVel.Properties;
 using CyroVel.Services;
 using CyroVel.Views.Templates;
 using Xamarin.Forms;
@@ -13,6 +11,12 @@ namespace CyroVel.Views
     [Xamarin.Forms.Internals.Preserve(AllMembers = true)]
     public partial class SimpleLoginPage : ContentPage
     {
+        private BorderlessEntry EmailEntry;
+        private BorderlessEntry PasswordEntry;
+        private Label ValidationLabel;
+        private Label ValidationLabel2;
+        private Syncfusion.XForms.Buttons.SfButton ForgotPasswordLabel;
+
         public SimpleLoginPage()
         {
             InitializeComponent();

@@ -1,5 +1,4 @@
 using CyroVel.Controls;
-using CyroVel.Helpers;
 using CyroVel.Models;
 using CyroVel.ViewModels;
 using Syncfusion.XForms.Buttons;
@@ -9,7 +8,6 @@ using Xamarin.Forms.Xaml;
 
 namespace CyroVel.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class UsuarioPage : ContentPage
     {
         // Plantilla con la barra de título del formulario de usuario

@@ -19,6 +19,7 @@ namespace CyroVel.Views
         public UsuarioPage()
         {
             InitializeComponent();
+            ControlTemplate = CreateTitleTemplate();
             string myRoute = Shell.Current.CurrentItem.CurrentItem.Route;
             if (((App)App.Current).UsuarioLog != null)
             {
@@ -60,7 +61,7 @@ namespace CyroVel.Views
         /// </summary>
         /// <param name="sender">The object.</param>
         /// <param name="e">Event args for DateChanged.</param>
-        private void DatePicker_OkButtonClicked(object sender, DateChangedEventArgs e)
+        private void DatePicker_OkButtonClicked(object sender, Syncfusion.XForms.Pickers.DateChangedEventArgs e)
         {
             
         }

@@ -1,15 +1,16 @@
+using CyroVel.ViewModels;
 using Xamarin.Forms;
-using Syncfusion.SfGauge.XForms;
 using Xamarin.Forms.Xaml;
 
 namespace CyroVel.Views
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class RegistroPuntosPage : ContentPage
+    public partial class CatalogoPage : ContentPage
     {
-        public RegistroPuntosPage()
+        public CatalogoPage()
         {
             InitializeComponent();
+            BindingContext = new CatalogoPageViewModel();
         }
     }
 }

@@ -1,0 +1,9 @@
+using Xamarin.Forms;
+
+namespace CyroVel.Models
+{
+    public partial class Toast
+    {
+        public Color color { get; set; }
+    }
+}
