@@ -35,7 +35,7 @@ namespace CyroVel.Host
                 var parts = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
                 if (parts.Length == 0) continue;
                 if (parts[0] == "quit") break;
-                try { Run(parts); } catch (Exception ex) { Console.WriteLine("error: " + ex.Message); }
+                try { Run(parts); } catch (Exception ex) { Console.WriteLine("error: " + (ex.InnerException ?? ex)); }
                 Thread.Sleep(600);
             }
         }
@@ -64,9 +64,9 @@ namespace CyroVel.Host
                     var list = (SfListView)Find(Arg(1));
                     var entry = list.ItemViews[int.Parse(Arg(2))];
                     list.SendItemTapped(entry.Key);
-                    Descendants(entry.Value).OfType<SfEffectsView>().FirstOrDefault()?.SendTouchUp();
+                    Enumerable.Prepend(Descendants(entry.Value), entry.Value).OfType<SfEffectsView>().FirstOrDefault()?.SendTouchUp();
                     break;
-                case "go": Shell.Current.GoToAsync(Arg(1)); break;
+                case "go": Shell.Current.GoToAsync(Arg(1)).GetAwaiter().GetResult(); break;
                 case "back":
                     if (Shell.Current.Navigation.ModalStack.Count > 0) Shell.Current.Navigation.PopModalAsync();
                     else Shell.Current.Navigation.PopAsync();
@@ -92,7 +92,7 @@ namespace CyroVel.Host
 
         static Element Find(string name) =>
             Descendants(Current).FirstOrDefault(e => e.StyleId == name)
-            ?? Descendants(Current).FirstOrDefault(e => e is Button b && string.Equals(b.Text, name, StringComparison.OrdinalIgnoreCase))
+            ?? Descendants(Current).FirstOrDefault(e => string.Equals(Text(e), name, StringComparison.OrdinalIgnoreCase))
             ?? throw new ArgumentException("no element " + name);
 
         static void Type(Element e, string text)
@@ -110,11 +110,24 @@ namespace CyroVel.Host
             }
         }
 
+        static string Text(Element e) => e switch
+        {
+            Button b => b.Text,
+            Label l => l.Text ?? l.FormattedText?.ToString(),
+            Syncfusion.SfGauge.XForms.SfCircularGauge g => g.Headers.LastOrDefault()?.Text,
+            _ => null,
+        };
+
         static void Tap(Element e)
         {
-            if (e is Button button) ((IButtonController)button).SendClicked();
-            else if (e is SfEffectsView effects) effects.SendTouchUp();
-            else throw new ArgumentException(e.StyleId + " is not a button");
+            if (e is Button button) { ((IButtonController)button).SendClicked(); return; }
+            if (e is SfEffectsView effects) { effects.SendTouchUp(); return; }
+            for (var v = e as View; v != null; v = v.Parent as View)
+            {
+                var tap = v.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault();
+                if (tap != null) { tap.SendTapped(v); return; }
+            }
+            throw new ArgumentException(e.StyleId + " cannot be tapped");
         }
 
         static void Show(Element e, int depth)
@@ -132,6 +145,7 @@ namespace CyroVel.Host
                     var items = combo.DataSource?.Cast<object>().Select(combo.DisplayText) ?? Enumerable.Empty<string>();
                     Console.WriteLine($"{pad}{name}{{{(combo.SelectedItem == null ? combo.Watermark : combo.DisplayText(combo.SelectedItem))}}} of: {string.Join(" | ", items)}");
                     return;
+                case Syncfusion.SfGauge.XForms.SfCircularGauge gauge: Console.WriteLine($"{pad}{name}({string.Join(" ", gauge.Headers.Select(h => h.Text))})"); return;
                 case SfDatePicker picker: Console.WriteLine($"{pad}{name}date {picker.Date:dd/MM/yyyy}"); return;
                 case SfListView list:
                     Console.WriteLine($"{pad}{name}list of {list.ItemViews.Count}");

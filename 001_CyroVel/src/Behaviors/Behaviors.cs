@@ -27,7 +27,7 @@ namespace CyroVel.Behaviors
         void Paint()
         {
             if (entry != null)
-                entry.TextColor = IsValid ? Color.Default : (Color)Application.Current.Resources["Red"];
+                entry.TextColor = IsValid ? Color.Default : (Color)Converters.BooleanToColorConverter.Resource("Red");
         }
     }
 

@@ -13,7 +13,13 @@ namespace CyroVel.Converters
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            return Application.Current.Resources[value is true ? "PrimaryColor" : "Gray-300"];
+            return Resource(value is true ? "PrimaryColor" : "Gray-300");
+        }
+
+        /// <summary>A resource of the app, looked up through its merged dictionaries too.</summary>
+        internal static object Resource(string key)
+        {
+            return Application.Current.Resources.TryGetValue(key, out var value) ? value : null;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
@@ -62,14 +68,14 @@ namespace CyroVel.Converters
             {
                 case "Cargado":
                 case "Entregado":
-                    return Application.Current.Resources["Green"];
+                    return BooleanToColorConverter.Resource("Green");
                 case "Anulado":
-                    return Application.Current.Resources["Red"];
+                    return BooleanToColorConverter.Resource("Red");
                 case "En Verificación":
                 case "Entrega Pendiente":
-                    return Application.Current.Resources["Gold"];
+                    return BooleanToColorConverter.Resource("Gold");
                 default:
-                    return Application.Current.Resources["Gray-700"];
+                    return BooleanToColorConverter.Resource("Gray-700");
             }
         }
 
