@@ -31,6 +31,14 @@ namespace CyroVel.Host
             MessagingCenter.Subscribe<Page, ActionSheetArguments>(typeof(FormsPlatform), Page.ActionSheetSignalName, (page, a) => a.SetResult(ActionSheetAnswer(a)));
         }
 
+        /// <summary>Marks the app's main page (and each new one) as shown on screen, as a device renderer does, so that its alerts are sent.</summary>
+        public static void Attach(Application app)
+        {
+            void Enable() { if (app.MainPage != null) app.MainPage.IsPlatformEnabled = true; }
+            app.PropertyChanged += (s, e) => { if (e.PropertyName == nameof(Application.MainPage)) Enable(); };
+            Enable();
+        }
+
         public bool IsInvokeRequired => false;
         public OSAppTheme RequestedTheme => OSAppTheme.Light;
         public string RuntimePlatform => "Linux";

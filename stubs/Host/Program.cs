@@ -28,6 +28,7 @@ namespace CyroVel.Host
             FormsPlatform.AlertAnswer = a => { Console.WriteLine($"[alert] {a.Title}: {a.Message} -> {a.Cancel}"); return false; };
             FormsPlatform.ActionSheetAnswer = a => { var pick = nextSheet ?? a.Cancel; nextSheet = null; Console.WriteLine($"[sheet] {a.Title}: {string.Join(" / ", a.Buttons)} -> {pick}"); return pick; };
             var app = new App();
+            FormsPlatform.Attach(app);
             Console.WriteLine($"CyroVel on {CyroVel.App.baseUrl}\n{Help}");
             string line;
             while ((line = Prompt()) != null)
@@ -91,7 +92,7 @@ namespace CyroVel.Host
         }
 
         static Element Find(string name) =>
-            Descendants(Current).FirstOrDefault(e => e.StyleId == name)
+            Descendants(Current).FirstOrDefault(e => string.Equals(e.StyleId, name, StringComparison.OrdinalIgnoreCase))
             ?? Descendants(Current).FirstOrDefault(e => string.Equals(Text(e), name, StringComparison.OrdinalIgnoreCase))
             ?? throw new ArgumentException("no element " + name);
 
@@ -112,11 +113,15 @@ namespace CyroVel.Host
 
         static string Text(Element e) => e switch
         {
-            Button b => b.Text,
+            Button b => b.Text?.Any(char.IsLetter) == true ? b.Text : CommandName(b),
             Label l => l.Text ?? l.FormattedText?.ToString(),
             Syncfusion.SfGauge.XForms.SfCircularGauge g => g.Headers.LastOrDefault()?.Text,
             _ => null,
         };
+
+        /// <summary>An icon button is shown and tapped by the name of its command in the page's view model.</summary>
+        static string CommandName(Button b) => b.Command == null || Current.BindingContext == null ? b.Text
+            : Current.BindingContext.GetType().GetProperties().FirstOrDefault(p => p.GetIndexParameters().Length == 0 && p.GetValue(Current.BindingContext) == b.Command)?.Name ?? b.Text;
 
         static void Tap(Element e)
         {
@@ -140,7 +145,7 @@ namespace CyroVel.Host
                 case Entry entry: Console.WriteLine($"{pad}{name}[{(entry.IsPassword ? new string('*', entry.Text?.Length ?? 0) : entry.Text)}] ({entry.Placeholder})"); return;
                 case Editor editor: Console.WriteLine($"{pad}{name}[{editor.Text}] ({editor.Placeholder})"); return;
                 case Label label when label.IsVisible && !string.IsNullOrEmpty(label.Text ?? label.FormattedText?.ToString()): Console.WriteLine($"{pad}{name}{label.Text ?? label.FormattedText.ToString()}"); return;
-                case Button button when button.IsVisible: Console.WriteLine($"{pad}{name}<{button.Text}>"); return;
+                case Button button when button.IsVisible: Console.WriteLine($"{pad}{name}<{Text(button)}>"); return;
                 case SfComboBox combo:
                     var items = combo.DataSource?.Cast<object>().Select(combo.DisplayText) ?? Enumerable.Empty<string>();
                     Console.WriteLine($"{pad}{name}{{{(combo.SelectedItem == null ? combo.Watermark : combo.DisplayText(combo.SelectedItem))}}} of: {string.Join(" | ", items)}");

@@ -12,8 +12,8 @@ namespace CyroVel.Views
         public RegistroPuntosPage()
         {
             InitializeComponent();
-            BindingContext = new RegistroPuntosPageViewModel();
             ControlTemplate = new ControlTemplate(CreateTitleLayout);
+            BindingContext = new RegistroPuntosPageViewModel();
             ProductosList.ItemTemplate = new DataTemplate(() => new cl { parentValues = new object[] { this } }.LoadDataTemplate());
         }
 
