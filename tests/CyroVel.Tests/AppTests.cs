@@ -76,12 +76,12 @@ namespace CyroVel.Tests
         }
 
         [Fact]
-        public void Login_OpensHomeReportWithPointsOfApprovedRegistrations()
+        public void Login_OpensHomeReportWithApprovedPointsLessApprovedRedemptions()
         {
             Login();
             var report = (DailyCaloriesReportPageViewModel)Current.BindingContext;
             Until(() => report.PuntosAcumulados > 0, "points are shown");
-            Assert.True(report.PuntosAcumulados <= 500);
+            Assert.Equal(400, report.PuntosAcumulados);
         }
 
         [Fact]
@@ -112,11 +112,11 @@ namespace CyroVel.Tests
             Login();
             Shell.Current.GoToAsync("//NavigationTileCardPage/PremiosPage").Wait();
             var prizes = (PremiosPageViewModel)Current.BindingContext;
-            Until(() => prizes.NavigationList?.Count == 2, "the prizes are listed");
+            Until(() => prizes.NavigationList?.Count == 3, "the prizes are listed");
             prizes.ItemTappedCommand.Execute(prizes.NavigationList.Single(p => p.ItemRating > 1000));
             Answer(true);
             Until(() => Toasted("No tienes puntos suficientes"), "a prize above the points is refused");
-            prizes.ItemTappedCommand.Execute(prizes.NavigationList.Single(p => p.ItemRating < 1000));
+            prizes.ItemTappedCommand.Execute(prizes.NavigationList.Single(p => p.ItemRating == 300));
             Answer(true);
             Until(() => Current is ListaCanjePuntosPage, "the redemptions list opens");
         }
