@@ -6,12 +6,16 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Acr.UserDialogs;
 using CyroVel.Host;
+using CyroVel.Models;
 using CyroVel.ViewModels;
 using CyroVel.Views;
 using Xamarin.Forms;
+using Plugin.Permissions;
+using Plugin.Permissions.Abstractions;
 using Xunit;
 
 namespace CyroVel.Tests
@@ -19,6 +23,7 @@ namespace CyroVel.Tests
     public class AppTests
     {
         static readonly List<string> Toasts = new List<string>();
+        static readonly StringWriter Output = new StringWriter();
         static readonly string Dir = Directory.CreateTempSubdirectory("cyrovel-tests").FullName;
 
         static AppTests()
@@ -27,6 +32,7 @@ namespace CyroVel.Tests
             listener.Start();
             var url = $"http://127.0.0.1:{((IPEndPoint)listener.LocalEndpoint).Port}";
             listener.Stop();
+            Console.SetOut(TextWriter.Synchronized(Output));
             Environment.SetEnvironmentVariable("CYROVEL_BASE_URL", url + "/");
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Dir);
             WebApi.Server.Build(url, Path.Combine(Dir, "api")).StartAsync().Wait();
@@ -75,6 +81,221 @@ namespace CyroVel.Tests
             Until(() => Current is DailyCaloriesReportPage, "the home report opens");
         }
 
+        static T Open<T>(string route)
+        {
+            Shell.Current.GoToAsync(route).Wait();
+            return (T)Current.BindingContext;
+        }
+
+        static string CodeFor(string email)
+        {
+            string code = null;
+            Until(() => (code = Regex.Matches(Output.ToString(), $"para {Regex.Escape(email)}: (\\S+)").LastOrDefault()?.Groups[1].Value) != null, "the code is printed");
+            return code;
+        }
+
+        static void EnterCodeAndReset(string email, string password)
+        {
+            Until(() => Current is IngresoCodigoPage, "the code page opens");
+            var code = (ForgotPasswordViewModel)Current.BindingContext;
+            code.Name.Value = "000000";
+            code.Send2Command.Execute(null);
+            Until(() => Toasted("Código no válido"), "a wrong code is refused");
+            code.Name.Value = CodeFor(email);
+            code.Send2Command.Execute(null);
+            Until(() => Current is SimpleResetPasswordPage, "the reset page opens");
+            var reset = (ForgotPasswordViewModel)Current.BindingContext;
+            reset.Password.Item1.Value = password;
+            reset.Password.Item2.Value = "Otra" + password;
+            reset.ResetCommand.Execute(null);
+            Assert.IsType<SimpleResetPasswordPage>(Current);
+            reset.Password.Item2.Value = password;
+            reset.ResetCommand.Execute(null);
+            Until(() => Toasted("Contraseña actualizada"), "the password is changed");
+        }
+
+        static UsuarioPageViewModel SignUpForm()
+        {
+            Start().SignUpCommand.Execute(null);
+            Until(() => Current is UsuarioPage, "the sign-up page opens");
+            var form = (UsuarioPageViewModel)Current.BindingContext;
+            var photo = Path.Combine(Dir, "yo.jpg");
+            File.WriteAllBytes(photo, new byte[] { 0xFF, 0xD8, 0xFF, 0xD9 });
+            Xamarin.Essentials.MediaPicker.NextFile = photo;
+            form.TomarFotoCommand.Execute(null);
+            form.NombreUsuario = "Ana Pérez";
+            form.EmailUsuario = $"ana{Guid.NewGuid():N}@cyrovel.test";
+            form.ClaveUsuario = form.ConfirmarClaveUsuario = "Clave123";
+            Until(() => form.Paises?.Count > 0, "the countries are listed");
+            form.Pais = form.Paises[0];
+            Until(() => form.Zonas?.Count > 0 && form.Comercios?.Count > 0, "zones and shops are listed");
+            form.Zona = form.Zonas[0];
+            form.Comercio = form.Comercios[0];
+            Until(() => form.Sucursales?.Count > 0, "the branches are listed");
+            form.Sucursal = form.Sucursales[0];
+            return form;
+        }
+
+        static string SignUp()
+        {
+            var form = SignUpForm();
+            form.SubmitCommand.Execute(null);
+            Until(() => Toasted("Registro creado con exito!") && Current is SimpleLoginPage, "the user is created");
+            return form.EmailUsuario;
+        }
+
+        static SettingsPageViewModel SignedUpSettings()
+        {
+            var email = SignUp();
+            Login(email, "Clave123");
+            return Open<SettingsPageViewModel>("//SettingsPage");
+        }
+
+        [Fact]
+        public void SignUp_CreatesAUserWhoCanLogIn() => Login(SignUp(), "Clave123");
+
+        [Fact]
+        public void SignUp_WithMismatchedPasswordsIsNotSent()
+        {
+            var form = SignUpForm();
+            form.ConfirmarClaveUsuario = "Otra1234";
+            form.SubmitCommand.Execute(null);
+            Until(() => Toasted("La contraseña no coincide"), "the mismatch is shown");
+            Assert.IsType<UsuarioPage>(Current);
+        }
+
+        [Fact]
+        public void ForgotPassword_SendsCodeValidatesItAndResets()
+        {
+            var email = SignUp();
+            Start().ForgotPasswordCommand.Execute(null);
+            Until(() => Current is SimpleForgotPasswordPage, "the forgot-password page opens");
+            var forgot = (ForgotPasswordViewModel)Current.BindingContext;
+            forgot.Email.Value = email;
+            forgot.SendCommand.Execute(null);
+            EnterCodeAndReset(email, "Nueva123");
+            Until(() => Current is SimpleLoginPage, "back at the login page");
+            Login(email, "Nueva123");
+        }
+
+        [Fact]
+        public void ChangePassword_FromSettingsWithTheMailedCode()
+        {
+            var settings = SignedUpSettings();
+            var email = ((App)Application.Current).UsuarioLog.EmailUsuario;
+            settings.ChangePasswordCommand.Execute(null);
+            Answer(true);
+            EnterCodeAndReset(email, "Cambio123");
+            Until(() => Current is SettingsPage, "back at the settings");
+            Login(email, "Cambio123");
+        }
+
+        [Fact]
+        public void EditProfile_UpdatesTheLoggedUser()
+        {
+            SignedUpSettings().EditProfileCommand.Execute(null);
+            Until(() => Current is UsuarioPage, "the profile form opens");
+            var form = (UsuarioPageViewModel)Current.BindingContext;
+            Until(() => form.Sucursal != null, "the form is filled");
+            form.NombreUsuario = "Ana Editada";
+            form.SubmitCommand.Execute(null);
+            Until(() => Toasted("Registro actualizado con exito!") && Current is SettingsPage, "the profile is saved");
+            Assert.Equal("Ana Editada", ((App)Application.Current).UsuarioLog.NombreUsuario);
+        }
+
+        [Fact]
+        public void Catalog_ListsTheActiveCatalogDetails()
+        {
+            Login();
+            var tiles = Open<NavigationViewModel>("//NavigationTileCardPage");
+            tiles.ItemTappedCommand.Execute(tiles.NavigationList[0]);
+            Until(() => Current is CatalogoPage, "the catalog tile opens the catalog");
+            var catalog = (CatalogoPageViewModel)Current.BindingContext;
+            Until(() => catalog.RelatedStories?.Count == 2, "the catalog is listed");
+        }
+
+        [Fact]
+        public void Registrations_ListTheUsersDocuments()
+        {
+            Login();
+            var list = Open<ListaRegistroPuntosPageViewModel>("//NavigationTileCardPage/ListaRegistroPuntosPage");
+            Until(() => list.OrderDetails?.Any(o => o.Description == "F-0001") == true, "the seeded registration is listed");
+        }
+
+        [Fact]
+        public void ExpiredToken_ReturnsToLogin()
+        {
+            Login();
+            var list = Open<ListaRegistroPuntosPageViewModel>("//NavigationTileCardPage/ListaRegistroPuntosPage");
+            ((App)Application.Current).access_token = "caducado";
+            list.RecargarRegistroCommand.Execute(null);
+            Until(() => Toasted("Su sesión ha expirado") && Current is SimpleLoginPage, "the session ends");
+        }
+
+        [Fact]
+        public void Inquiry_NeedsATypeAndIsRegistered()
+        {
+            Login();
+            Open<SettingsPageViewModel>("//SettingsPage").HelpCommand.Execute(null);
+            Until(() => Current is ConsultaPage, "the inquiry page opens");
+            var inquiry = (ConsultaPageViewModel)Current.BindingContext;
+            inquiry.DescripcionConsulta = "¿Cuándo vencen mis puntos?";
+            inquiry.SubmitCommand.Execute(null);
+            Until(() => Toasted("Debe seleccionar un tipo de consulta"), "the type is required");
+            Until(() => inquiry.TipoConsultas?.Count > 0, "the types are listed");
+            inquiry.TipoConsulta = inquiry.TipoConsultas[0];
+            inquiry.SubmitCommand.Execute(null);
+            Until(() => Toasted("Tu consulta ha sido registrada!") && Current is SettingsPage, "the inquiry is sent");
+        }
+
+        [Fact]
+        public void LocationDeniedPage_OpensFromSettingsAndGoesBack()
+        {
+            Login();
+            Open<SettingsPageViewModel>("//SettingsPage").LinkAccountCommand.Execute(null);
+            Until(() => Current is LocationDeniedPage, "the location page opens");
+            ((LocationDeniedPageViewModel)Current.BindingContext).GoBackCommand.Execute(null);
+            Until(() => Current is SettingsPage, "back at the settings");
+        }
+
+        [Fact]
+        public void DeniedCamera_IsRequestedAgainAtStart()
+        {
+            var device = CrossPermissions.Current;
+            device.SetStatus(Permission.Camera, PermissionStatus.Denied);
+            try
+            {
+                device.Requested.Clear();
+                Start();
+                Until(() => device.Requested.Contains(Permission.Camera), "the camera is asked for");
+            }
+            finally { device.SetStatus(Permission.Camera, PermissionStatus.Granted); }
+        }
+
+        [Fact]
+        public void Logout_ClosesTheSession()
+        {
+            Login();
+            Open<SettingsPageViewModel>("//SettingsPage").LogoutCommand.Execute(null);
+            Answer(true);
+            Until(() => Toasted("Sesión cerrada") && Current is SimpleLoginPage, "the session is closed");
+            Assert.Null(((App)Application.Current).UsuarioLog);
+        }
+
+        [Fact]
+        public void LocalStore_KeepsWhatLoginReceivedAndReplacesOnReload()
+        {
+            Login();
+            Assert.NotEmpty(App.ZonaDataStore.GetItemAsync(false).Result);
+            Assert.NotEmpty(App.TipoDocumentoDataStore.GetItemAsync(false).Result);
+            Assert.NotEmpty(App.TipoProductoDataStore.GetItemAsync(false).Result);
+            Assert.NotEmpty(App.TipoConsultaDataStore.GetItemAsync(false).Result);
+            Assert.Equal("demo@cyrovel.test", App.UsuarioDataStore.GetItemAsync(false).Result.Single().EmailUsuario);
+            var tipos = App.TipoConsultaDataStore.GetItemAsync(false).Result;
+            App.TipoConsultaDataStore.AddItemAsync(tipos.Take(1).ToList(), true).Wait();
+            Assert.Single(App.TipoConsultaDataStore.GetItemAsync(false).Result);
+        }
+
         [Fact]
         public void Login_OpensHomeReportWithApprovedPointsLessApprovedRedemptions()
         {
@@ -96,13 +317,17 @@ namespace CyroVel.Tests
         }
 
         [Fact]
-        public void Login_WithEmptyFieldsIsNotSent()
+        public void Login_WithEmptyFieldsOrABadEmailIsNotSent()
         {
             var login = Start();
             login.Email.Value = "";
             login.LoginCommand.Execute(null);
             Assert.False(login.Email.IsValid);
             Assert.False(login.Password.IsValid);
+            login.Email.Value = "demo.cyrovel.test";
+            login.Password.Value = "Demo1234";
+            login.LoginCommand.Execute(null);
+            Assert.Equal("Correo no válido", login.Email.Errors.Single());
             Assert.IsType<SimpleLoginPage>(Current);
         }
 
