@@ -121,7 +121,7 @@ namespace CyroVel.Host
 
         /// <summary>An icon button is shown and tapped by the name of its command in the page's view model.</summary>
         static string CommandName(Button b) => b.Command == null || Current.BindingContext == null ? b.Text
-            : Current.BindingContext.GetType().GetProperties().FirstOrDefault(p => p.GetIndexParameters().Length == 0 && p.GetValue(Current.BindingContext) == b.Command)?.Name ?? b.Text;
+            : Current.BindingContext.GetType().GetProperties(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance).FirstOrDefault(p => p.GetIndexParameters().Length == 0 && p.GetValue(Current.BindingContext) == b.Command)?.Name ?? b.Text;
 
         static void Tap(Element e)
         {
