@@ -335,8 +335,7 @@ namespace CyroVel.Tests
         public void Redeem_RefusesPrizeAboveThePointsAndRegistersOneWithin()
         {
             Login();
-            Shell.Current.GoToAsync("//NavigationTileCardPage/PremiosPage").Wait();
-            var prizes = (PremiosPageViewModel)Current.BindingContext;
+            var prizes = Open<PremiosPageViewModel>("//NavigationTileCardPage/PremiosPage");
             Until(() => prizes.NavigationList?.Count == 3, "the prizes are listed");
             prizes.ItemTappedCommand.Execute(prizes.NavigationList.Single(p => p.ItemRating > 1000));
             Answer(true);
@@ -350,8 +349,7 @@ namespace CyroVel.Tests
         public void RegisterPoints_WithPhotoIsListedAndItsPhotoKept()
         {
             Login();
-            Shell.Current.GoToAsync("//NavigationTileCardPage/ListaRegistroPuntosPage/RegistroPuntosPage").Wait();
-            var form = (RegistroPuntosPageViewModel)Current.BindingContext;
+            var form = Open<RegistroPuntosPageViewModel>("//NavigationTileCardPage/ListaRegistroPuntosPage/RegistroPuntosPage");
             Until(() => form.Productos?.Count > 0 && form.TipoDocumentos?.Count > 0, "the form's lists are loaded");
             form.TipoDocumento = form.TipoDocumentos[0];
             form.NumeroDocumento = "T-" + Guid.NewGuid().ToString("N").Substring(0, 6);
