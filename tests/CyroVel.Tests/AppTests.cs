@@ -198,9 +198,11 @@ namespace CyroVel.Tests
             var form = (UsuarioPageViewModel)Current.BindingContext;
             Until(() => form.Sucursal != null, "the form is filled");
             form.NombreUsuario = "Ana Editada";
+            form.FechaNacimiento2 = new DateTime(1991, 2, 2);
             form.SubmitCommand.Execute(null);
             Until(() => Toasted("Registro actualizado con exito!") && Current is SettingsPage, "the profile is saved");
             Assert.Equal("Ana Editada", ((App)Application.Current).UsuarioLog.NombreUsuario);
+            Assert.Equal(new DateTime(1991, 2, 2), ((App)Application.Current).UsuarioLog.FechaNacimientoUsuario.Date);
         }
 
         [Fact]
@@ -212,6 +214,8 @@ namespace CyroVel.Tests
             Until(() => Current is CatalogoPage, "the catalog tile opens the catalog");
             var catalog = (CatalogoPageViewModel)Current.BindingContext;
             Until(() => catalog.RelatedStories?.Count == 2, "the catalog is listed");
+            Open<CatalogoPageViewModel>("//NavigationTileCardPage/CatalogoPage?ItemId=999");
+            Until(() => Toasted("Object reference not set"), "a missing catalog is reported");
         }
 
         [Fact]
@@ -230,6 +234,7 @@ namespace CyroVel.Tests
             ((App)Application.Current).access_token = "caducado";
             list.RecargarRegistroCommand.Execute(null);
             Until(() => Toasted("Su sesión ha expirado") && Current is SimpleLoginPage, "the session ends");
+            Assert.Equal(900, App.Conexion.ServicioAsync("Seguridad/NoExiste").Result.code);
         }
 
         [Fact]
@@ -294,6 +299,7 @@ namespace CyroVel.Tests
             var tipos = App.TipoConsultaDataStore.GetItemAsync(false).Result;
             App.TipoConsultaDataStore.AddItemAsync(tipos.Take(1).ToList(), true).Wait();
             Assert.Single(App.TipoConsultaDataStore.GetItemAsync(false).Result);
+            Assert.Null(App.ComercioDataStore.ExecuteItemQueryAsync("SELECT * FROM Comercio WHERE 0 = 1").Result);
         }
 
         [Fact]
@@ -303,6 +309,9 @@ namespace CyroVel.Tests
             var report = (DailyCaloriesReportPageViewModel)Current.BindingContext;
             Until(() => report.PuntosAcumulados > 0, "points are shown");
             Assert.Equal(400, report.PuntosAcumulados);
+            App.TipoDocumentoDataStore.DeleteItemAsync(App.TipoDocumentoDataStore.GetItemAsync(false).Result).Wait();
+            new DailyCaloriesReportPageViewModel();
+            Until(() => Toasted("Index was out of range"), "a failed load is reported");
         }
 
         [Fact]
@@ -343,6 +352,9 @@ namespace CyroVel.Tests
             prizes.ItemTappedCommand.Execute(prizes.NavigationList.Single(p => p.ItemRating == 300));
             Answer(true);
             Until(() => Current is ListaCanjePuntosPage, "the redemptions list opens");
+            App.PremioHistoricoDataStore.DeleteItemAsync(App.PremioHistoricoDataStore.GetItemAsync(false).Result).Wait();
+            ((ListaCanjePuntosPageViewModel)Current.BindingContext).RefreshCommand.Execute(null);
+            Until(() => Toasted("Object reference not set"), "a failed load is reported");
         }
 
         [Fact]
@@ -366,6 +378,9 @@ namespace CyroVel.Tests
             Answer(true);
             Until(() => Current is ListaRegistroPuntosPage, "the registrations list opens");
             Assert.Single(Directory.GetFiles(Path.Combine(Dir, "api", "public", "registro_puntos")));
+            App.CatalogoDataStore.DeleteItemAsync(App.CatalogoDataStore.GetItemAsync(false).Result).Wait();
+            Open<RegistroPuntosPageViewModel>("//NavigationTileCardPage/ListaRegistroPuntosPage/RegistroPuntosPage");
+            Until(() => Toasted("Sequence contains no elements"), "a failed load is reported");
         }
     }
 }

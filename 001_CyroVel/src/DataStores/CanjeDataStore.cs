@@ -61,8 +61,7 @@ namespace CyroVel.DataStores
 
         public async Task<Canje> ExecuteItemQueryAsync(string query)
         {
-            // Throws ArgumentOutOfRangeException when the query returns no rows.
-            return App.SQLite._database.Query<Canje>(query)[0];
+            return App.SQLite._database.Query<Canje>(query).FirstOrDefault();
         }
 
         public async Task<List<Canje>> ExecuteListQueryAsync(string query)

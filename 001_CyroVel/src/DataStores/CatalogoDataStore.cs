@@ -61,9 +61,7 @@ namespace CyroVel.DataStores
 
         public async Task<Catalogo> ExecuteItemQueryAsync(string query)
         {
-            // Indexing the first result throws ArgumentOutOfRangeException if the query matches
-            // nothing.
-            return App.SQLite._database.Query<Catalogo>(query)[0];
+            return App.SQLite._database.Query<Catalogo>(query).FirstOrDefault();
         }
 
         public async Task<List<Catalogo>> ExecuteListQueryAsync(string query)

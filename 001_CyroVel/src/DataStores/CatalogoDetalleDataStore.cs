@@ -62,8 +62,7 @@ namespace CyroVel.DataStores
 
         public async Task<CatalogoDetalle> ExecuteItemQueryAsync(string query)
         {
-            // An empty result makes the [0] index throw ArgumentOutOfRangeException.
-            return App.SQLite._database.Query<CatalogoDetalle>(query)[0];
+            return App.SQLite._database.Query<CatalogoDetalle>(query).FirstOrDefault();
         }
 
         public async Task<List<CatalogoDetalle>> ExecuteListQueryAsync(string query)

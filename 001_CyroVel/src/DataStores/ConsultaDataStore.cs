@@ -57,7 +57,7 @@ namespace CyroVel.DataStores
         {
             var item = App.SQLite._database.Query<Consulta>(query);
 
-            return item[0];
+            return item.FirstOrDefault();
         }
 
         public async Task<List<Consulta>> ExecuteListQueryAsync(string query)

@@ -57,7 +57,7 @@ namespace CyroVel.DataStores
         {
             var item = App.SQLite._database.Query<EncargadoProducto>(query);
 
-            return item[0];
+            return item.FirstOrDefault();
         }
 
         public async Task<List<EncargadoProducto>> ExecuteListQueryAsync(string query)

@@ -2,6 +2,7 @@ using SQLite;
 using CyroVel.Models;
 using CyroVel.Services;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 
 namespace CyroVel.DataStores
@@ -53,7 +54,7 @@ namespace CyroVel.DataStores
 
         public async Task<Sucursal> ExecuteItemQueryAsync(string query)
         {
-            return App.SQLite._database.Query<Sucursal>(query)[0];
+            return App.SQLite._database.Query<Sucursal>(query).FirstOrDefault();
         }
 
         public async Task<List<Sucursal>> ExecuteListQueryAsync(string query)

@@ -61,8 +61,7 @@ namespace CyroVel.DataStores
 
         public async Task<TipoConsulta> ExecuteItemQueryAsync(string query)
         {
-            // Throws ArgumentOutOfRangeException when the query returns no rows.
-            return App.SQLite._database.Query<TipoConsulta>(query)[0];
+            return App.SQLite._database.Query<TipoConsulta>(query).FirstOrDefault();
         }
 
         public async Task<List<TipoConsulta>> ExecuteListQueryAsync(string query)

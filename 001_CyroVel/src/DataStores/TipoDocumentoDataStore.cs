@@ -61,8 +61,7 @@ namespace CyroVel.DataStores
 
         public async Task<TipoDocumento> ExecuteItemQueryAsync(string query)
         {
-            // Throws ArgumentOutOfRangeException when the query returns no rows.
-            return App.SQLite._database.Query<TipoDocumento>(query)[0];
+            return App.SQLite._database.Query<TipoDocumento>(query).FirstOrDefault();
         }
 
         public async Task<List<TipoDocumento>> ExecuteListQueryAsync(string query)

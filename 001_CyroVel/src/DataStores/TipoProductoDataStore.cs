@@ -61,8 +61,7 @@ namespace CyroVel.DataStores
 
         public async Task<TipoProducto> ExecuteItemQueryAsync(string query)
         {
-            // Throws ArgumentOutOfRangeException when the query returns no rows.
-            return App.SQLite._database.Query<TipoProducto>(query)[0];
+            return App.SQLite._database.Query<TipoProducto>(query).FirstOrDefault();
         }
 
         public async Task<List<TipoProducto>> ExecuteListQueryAsync(string query)

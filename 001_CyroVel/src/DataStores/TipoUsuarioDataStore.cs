@@ -61,8 +61,7 @@ namespace CyroVel.DataStores
 
         public async Task<TipoUsuario> ExecuteItemQueryAsync(string query)
         {
-            // Throws ArgumentOutOfRangeException when the query returns no rows.
-            return App.SQLite._database.Query<TipoUsuario>(query)[0];
+            return App.SQLite._database.Query<TipoUsuario>(query).FirstOrDefault();
         }
 
         public async Task<List<TipoUsuario>> ExecuteListQueryAsync(string query)

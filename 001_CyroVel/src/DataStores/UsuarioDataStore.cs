@@ -61,8 +61,7 @@ namespace CyroVel.DataStores
 
         public async Task<Usuario> ExecuteItemQueryAsync(string query)
         {
-            // Throws ArgumentOutOfRangeException when the query returns no rows.
-            return App.SQLite._database.Query<Usuario>(query)[0];
+            return App.SQLite._database.Query<Usuario>(query).FirstOrDefault();
         }
 
         public async Task<List<Usuario>> ExecuteListQueryAsync(string query)

@@ -61,8 +61,7 @@ namespace CyroVel.DataStores
 
         public async Task<Zona> ExecuteItemQueryAsync(string query)
         {
-            // Throws ArgumentOutOfRangeException when the query returns no rows.
-            return App.SQLite._database.Query<Zona>(query)[0];
+            return App.SQLite._database.Query<Zona>(query).FirstOrDefault();
         }
 
         public async Task<List<Zona>> ExecuteListQueryAsync(string query)

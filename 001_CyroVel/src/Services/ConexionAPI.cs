@@ -69,6 +69,7 @@ namespace CyroVel.Services
                     httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", ((App)Application.Current).access_token);
 
                     HttpResponseMessage response = new HttpResponseMessage();
+                    using (content2)
                     switch (tipoEnvio)
                     {
                         case TipoEnvio.POST:
@@ -109,6 +110,7 @@ namespace CyroVel.Services
             }
             catch (Exception ex)
             {
+                list = list ?? new RespuestaWebApi();
                 list.code = 900;
                 list.message = ex.Message;
                 list.messageLargo = ex.ToString();

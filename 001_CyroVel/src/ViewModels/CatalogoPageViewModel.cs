@@ -58,49 +58,56 @@ namespace CyroVel.ViewModels
         /// </summary>
         private async void cargaInicial(int IdCatalogo)
         {
-            var _Catalogo = await App.CatalogoDataStore.GetItemAsync(IdCatalogo.ToString());
-            var _Catalogo1 = _Catalogo;
-            Pais _Pais = await App.PaisDataStore.GetItemAsync(_Catalogo.IdPais.ToString());
-
-            ArticleName = _Catalogo.NombreCatalogo;
-            ArticleAuthor = _Pais.DescripcionPais;
-            // An end year of 9999 marks a catalogue with no end. It shows "A partir de" and the
-            // start date instead of a from/to range, both as dd/MM/yyyy.
-            if (_Catalogo.FechaFin.Year != 9999)
-                ArticleReadingTime = "Del " + _Catalogo.FechaInicio.ToString("dd/MM/yyyy") + " al " + _Catalogo.FechaFin.ToString("dd/MM/yyyy");
-            else
-                ArticleReadingTime = "A partir de " + _Catalogo.FechaInicio.ToString("dd/MM/yyyy");
-            // Only the creation year is shown.
-            ArticleDate = _Catalogo.Creado.ToString("yyyy");
-            ArticleContent = _Catalogo.DescripcionCatalogo;
-
-            IsFavourite = true;
-            IsBookmarked = true;
-            // Detail rows are filtered here to this catalogue.
-            var _CatalogosDetalle = (await App.CatalogoDetalleDataStore.GetItemAsync(false)).Where(x => x.IdCatalogo == _Catalogo1.IdCatalogo).ToList();
-            
-            SubTitle2 = "PRODUCTOS PARTICIPANTES";
-
-            // A new collection is assigned before the loop. Each product then appears as it is
-            // added, after its two lookups finish one after another.
-            RelatedStories = new ObservableCollection<Story>();
-
-            foreach (CatalogoDetalle _CatalogoDetalle in _CatalogosDetalle)
+            try
             {
-                Producto _Producto = await App.ProductoDataStore.GetItemAsync(_CatalogoDetalle.IdProducto.ToString());
-                TipoProducto _TipoProducto = await App.TipoProductoDataStore.GetItemAsync(_Producto.IdTipoProducto.ToString());
+                var _Catalogo = await App.CatalogoDataStore.GetItemAsync(IdCatalogo.ToString());
+                var _Catalogo1 = _Catalogo;
+                Pais _Pais = await App.PaisDataStore.GetItemAsync(_Catalogo.IdPais.ToString());
 
-                // Story fields are reused for other data: Author holds the product name, Date the
-                // product type and AverageReadingTime the points. With N2 in an en-US culture,
-                // 1500 becomes "1,500.00".
-                RelatedStories.Add(new Story()
+                ArticleName = _Catalogo.NombreCatalogo;
+                ArticleAuthor = _Pais.DescripcionPais;
+                // An end year of 9999 marks a catalogue with no end. It shows "A partir de" and the
+                // start date instead of a from/to range, both as dd/MM/yyyy.
+                if (_Catalogo.FechaFin.Year != 9999)
+                    ArticleReadingTime = "Del " + _Catalogo.FechaInicio.ToString("dd/MM/yyyy") + " al " + _Catalogo.FechaFin.ToString("dd/MM/yyyy");
+                else
+                    ArticleReadingTime = "A partir de " + _Catalogo.FechaInicio.ToString("dd/MM/yyyy");
+                // Only the creation year is shown.
+                ArticleDate = _Catalogo.Creado.ToString("yyyy");
+                ArticleContent = _Catalogo.DescripcionCatalogo;
+
+                IsFavourite = true;
+                IsBookmarked = true;
+                // Detail rows are filtered here to this catalogue.
+                var _CatalogosDetalle = (await App.CatalogoDetalleDataStore.GetItemAsync(false)).Where(x => x.IdCatalogo == _Catalogo1.IdCatalogo).ToList();
+            
+                SubTitle2 = "PRODUCTOS PARTICIPANTES";
+
+                // A new collection is assigned before the loop. Each product then appears as it is
+                // added, after its two lookups finish one after another.
+                RelatedStories = new ObservableCollection<Story>();
+
+                foreach (CatalogoDetalle _CatalogoDetalle in _CatalogosDetalle)
                 {
-                    ImagePath = _Producto.ImagenProduto,
-                    Name = _Producto.DescripcionProducto,
-                    Author = _Producto.NombreProducto,
-                    Date = _TipoProducto.NombreTipoProducto,
-                    AverageReadingTime = _CatalogoDetalle.PuntosCatalagoDetalle.ToString("N2")
-                });
+                    Producto _Producto = await App.ProductoDataStore.GetItemAsync(_CatalogoDetalle.IdProducto.ToString());
+                    TipoProducto _TipoProducto = await App.TipoProductoDataStore.GetItemAsync(_Producto.IdTipoProducto.ToString());
+
+                    // Story fields are reused for other data: Author holds the product name, Date the
+                    // product type and AverageReadingTime the points. With N2 in an en-US culture,
+                    // 1500 becomes "1,500.00".
+                    RelatedStories.Add(new Story()
+                    {
+                        ImagePath = _Producto.ImagenProduto,
+                        Name = _Producto.DescripcionProducto,
+                        Author = _Producto.NombreProducto,
+                        Date = _TipoProducto.NombreTipoProducto,
+                        AverageReadingTime = _CatalogoDetalle.PuntosCatalagoDetalle.ToString("N2")
+                    });
+                }
+            }
+            catch (Exception ex)
+            {
+                mensajeToast(new Toast { mensaje = ex.Message, color = Color.IndianRed });
             }
         }
         #region Property 

@@ -89,8 +89,9 @@ namespace CyroVel.ViewModels
                
                 UpdateGauge();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                mensajeToast(new Toast { mensaje = ex.Message, color = Color.IndianRed });
             }
         }
         public List<CaloriesCard> CardItems { get; private set; }
@@ -159,6 +160,7 @@ namespace CyroVel.ViewModels
             }
             else
             {
+                UpdateGauge();
                 var toast = new Toast();
                 toast.mensaje = "Aún no tienes puntos en " + SelectedSessionCaloriesCard.Session + "!";
                 toast.color = Color.IndianRed;

@@ -47,8 +47,9 @@ namespace CyroVel.ViewModels
                 Text = item.Text;
                 Description = item.Description;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                mensajeToast(new Toast { mensaje = ex.Message, color = Color.IndianRed });
             }
         }
     }

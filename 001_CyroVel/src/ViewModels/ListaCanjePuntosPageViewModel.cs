@@ -58,33 +58,39 @@ namespace CyroVel.ViewModels
         }
         async Task cargaInicial()
         {
-            OrderDetails = new ObservableCollection<Orders>();
-            IList<Canje> ListaRegistrosCanje = (await App.CanjeDataStore.GetItemAsync(false)).OrderByDescending(x => x.IdCanje).ToList();
-            foreach (Canje item in ListaRegistrosCanje)
+            try
             {
+                OrderDetails = new ObservableCollection<Orders>();
+                IList<Canje> ListaRegistrosCanje = (await App.CanjeDataStore.GetItemAsync(false)).OrderByDescending(x => x.IdCanje).ToList();
+                foreach (Canje item in ListaRegistrosCanje)
+                {
 
 
-                string status = "Indefinido";
-                if (!item.AprobadoCanje && !item.IdUsuarioAprueba.HasValue) status = "En Verificación";
-                else if (!item.AprobadoCanje && item.IdUsuarioAprueba.HasValue) status = "Anulado";
-                else if (item.AprobadoCanje && !item.EntregadoCanje) status = "Entrega Pendiente";
-                else if (item.EntregadoCanje) status = "Entregado";
+                    string status = "Indefinido";
+                    if (!item.AprobadoCanje && !item.IdUsuarioAprueba.HasValue) status = "En Verificación";
+                    else if (!item.AprobadoCanje && item.IdUsuarioAprueba.HasValue) status = "Anulado";
+                    else if (item.AprobadoCanje && !item.EntregadoCanje) status = "Entrega Pendiente";
+                    else if (item.EntregadoCanje) status = "Entregado";
 
                     
 
-                PremioHistorico RegistroPremioCatalogo = await App.PremioHistoricoDataStore.GetItemAsync(item.IdPremio.ToString());
+                    PremioHistorico RegistroPremioCatalogo = await App.PremioHistoricoDataStore.GetItemAsync(item.IdPremio.ToString());
 
-                OrderDetails.Add(
-                      new Orders
-                      {
-                          Description = RegistroPremioCatalogo.DescripcionPremio,
-                          Name = RegistroPremioCatalogo.NombrePremio,
-                          OrderID = item.Creado.ToString("dd/MM/yyyy"),
-                          Status = status,
-                          ProductImage = item.CantidadPuntosCanje.ToString("N2")  + " PTS"
-                      });
+                    OrderDetails.Add(
+                          new Orders
+                          {
+                              Description = RegistroPremioCatalogo.DescripcionPremio,
+                              Name = RegistroPremioCatalogo.NombrePremio,
+                              OrderID = item.Creado.ToString("dd/MM/yyyy"),
+                              Status = status,
+                              ProductImage = item.CantidadPuntosCanje.ToString("N2")  + " PTS"
+                          });
+                }
             }
-
+            catch (Exception ex)
+            {
+                mensajeToast(new Toast { mensaje = ex.Message, color = Color.IndianRed });
+            }
         }
 
         [DataMember(Name = "orders")]

@@ -298,19 +298,26 @@ namespace CyroVel.ViewModels
 
         async void CargaInicial()
         {
-            List<Catalogo> catalogoFecha = await App.CatalogoDataStore.GetItemAsync(false);
+            try
+            {
+                List<Catalogo> catalogoFecha = await App.CatalogoDataStore.GetItemAsync(false);
 
-            MinDate = catalogoFecha.Min(x => x.FechaInicio);
-            MaxDate = DateTime.Now.Date;
-            string query = "";
+                MinDate = catalogoFecha.Min(x => x.FechaInicio);
+                MaxDate = DateTime.Now.Date;
+                string query = "";
 
-            List<TipoDocumento> lista = await App.TipoDocumentoDataStore.GetItemAsync(false);
-            TipoDocumentos = new ObservableCollection<TipoDocumento>(lista);
+                List<TipoDocumento> lista = await App.TipoDocumentoDataStore.GetItemAsync(false);
+                TipoDocumentos = new ObservableCollection<TipoDocumento>(lista);
 
-            query = "SELECT IdProducto, IdTipoProducto, CodigoProducto, NombreProducto  || ' - ' || CodigoProducto AS DescripcionProducto, ImagenProduto, NombreProducto FROM Producto ORDER BY NombreProducto";
-            List<Producto> listaProducto = await App.ProductoDataStore.ExecuteListQueryAsync(query);
+                query = "SELECT IdProducto, IdTipoProducto, CodigoProducto, NombreProducto  || ' - ' || CodigoProducto AS DescripcionProducto, ImagenProduto, NombreProducto FROM Producto ORDER BY NombreProducto";
+                List<Producto> listaProducto = await App.ProductoDataStore.ExecuteListQueryAsync(query);
 
-            Productos = new ObservableCollection<Producto>(listaProducto);
+                Productos = new ObservableCollection<Producto>(listaProducto);
+            }
+            catch (Exception ex)
+            {
+                mensajeToast(new Toast { mensaje = ex.Message, color = Color.IndianRed });
+            }
         }
 
         /// <summary>
@@ -543,8 +550,9 @@ namespace CyroVel.ViewModels
                         Producto = null;
                         CantidadProducto = 0;
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        mensajeToast(new Toast { mensaje = ex.Message, color = Color.IndianRed });
                     }
                     finally
                     {
@@ -592,6 +600,7 @@ namespace CyroVel.ViewModels
                     {
                         System.IO.Stream stream = await result.OpenReadAsync();
 
+                        dataJsonFoto.Foto.ForEach(f => f.fileStream?.Dispose());
                         dataJsonFoto.Foto.Clear();
 
                         nombre = cadenaAleatoria() + ".jpg";
@@ -645,6 +654,7 @@ namespace CyroVel.ViewModels
                     {
                         System.IO.Stream stream = await result.OpenReadAsync();
 
+                        dataJsonFoto.Foto.ForEach(f => f.fileStream?.Dispose());
                         dataJsonFoto.Foto.Clear();
 
                         nombre = cadenaAleatoria() + ".jpg";

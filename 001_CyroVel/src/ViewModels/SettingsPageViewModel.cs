@@ -141,10 +141,9 @@ namespace CyroVel.ViewModels
             {
                 await Shell.Current.Navigation.PushModalAsync(new LocationDeniedPage(), true);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                return;
-
+                mensajeToast(new Toast { mensaje = ex.Message, color = Color.IndianRed });
             }
             finally
             {
@@ -188,10 +187,9 @@ namespace CyroVel.ViewModels
             {
                 await Shell.Current.Navigation.PushModalAsync(new LocationDeniedPage(), true);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                return;
-
+                mensajeToast(new Toast { mensaje = ex.Message, color = Color.IndianRed });
             }
             finally
             {
@@ -213,10 +211,9 @@ namespace CyroVel.ViewModels
             {
                 await Shell.Current.Navigation.PushModalAsync(new LocationDeniedPage(), true);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                return;
-
+                mensajeToast(new Toast { mensaje = ex.Message, color = Color.IndianRed });
             }
             finally
             {

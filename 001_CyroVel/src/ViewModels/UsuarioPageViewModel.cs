@@ -57,14 +57,12 @@ namespace CyroVel.ViewModels
         }
 
         private DateTime _FechaNacimiento2 = DateTime.Now.AddYears(-18);
-        int cont;
         public DateTime FechaNacimiento2
         {
             get { return _FechaNacimiento2; }
             set
             {
-                cont++;
-                if (_FechaNacimiento2 == value || cont == 3)
+                if (_FechaNacimiento2 == value)
                 {
                     return;
                 }
@@ -296,6 +294,7 @@ namespace CyroVel.ViewModels
                     {
                         var stream = await result.OpenReadAsync();
 
+                        dataJsonFoto.Foto.ForEach(f => f.fileStream?.Dispose());
                         dataJsonFoto.Foto.Clear();
                         nombre = cadenaAleatoria() + ".jpg";
                         dataJsonFoto.Foto.Add(new Foto() { fileStream = (FileStream)stream, name = nombre });
