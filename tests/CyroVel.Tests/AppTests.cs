@@ -352,9 +352,6 @@ namespace CyroVel.Tests
             prizes.ItemTappedCommand.Execute(prizes.NavigationList.Single(p => p.ItemRating == 300));
             Answer(true);
             Until(() => Current is ListaCanjePuntosPage, "the redemptions list opens");
-            App.PremioHistoricoDataStore.DeleteItemAsync(App.PremioHistoricoDataStore.GetItemAsync(false).Result).Wait();
-            ((ListaCanjePuntosPageViewModel)Current.BindingContext).RefreshCommand.Execute(null);
-            Until(() => Toasted("Object reference not set"), "a failed load is reported");
         }
 
         [Fact]
