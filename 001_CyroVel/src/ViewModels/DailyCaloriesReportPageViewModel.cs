@@ -154,13 +154,9 @@ namespace CyroVel.ViewModels
             card.IsSelected = true;
             SelectedSessionCaloriesCard = card;
             SelectedCalorieItems = new ObservableCollection<Calorie>(ListaCategorias.Where(x => x.ID == SelectedSessionCaloriesCard.ID).ToList());
-            if (SelectedCalorieItems.Count > 0)
+            UpdateGauge();
+            if (SelectedCalorieItems.Count == 0)
             {
-                UpdateGauge();
-            }
-            else
-            {
-                UpdateGauge();
                 var toast = new Toast();
                 toast.mensaje = "Aún no tienes puntos en " + SelectedSessionCaloriesCard.Session + "!";
                 toast.color = Color.IndianRed;
