@@ -3,11 +3,12 @@ using Xamarin.Forms;
 
 namespace CyroVel.Models
 {
-    public partial class Toast
+    public class Toast
     {
         public string mensaje { get; set; }
         public int duracion { get; set; }
         public ToastPosition posicion { get; set; }
+        public Color color { get; set; }
 
         public Toast()
         {

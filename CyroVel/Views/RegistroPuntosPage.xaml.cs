@@ -14,7 +14,7 @@ namespace CyroVel.Views
             InitializeComponent();
             ControlTemplate = new ControlTemplate(CreateTitleLayout);
             BindingContext = new RegistroPuntosPageViewModel();
-            ProductosList.ItemTemplate = new DataTemplate(() => new cl { parentValues = new object[] { this } }.LoadDataTemplate());
+            ProductosList.ItemTemplate = new DataTemplate(() => new ProductoTemplate { parentValues = new object[] { this } }.LoadDataTemplate());
         }
 
         private void DatePicker_Clicked(object sender, EventArgs e)

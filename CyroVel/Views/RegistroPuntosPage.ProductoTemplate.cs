@@ -7,7 +7,7 @@ namespace CyroVel.Views {
 
     public partial class RegistroPuntosPage : ContentPage {
 
-        private sealed partial class cl {
+        private sealed class ProductoTemplate {
 
             internal object[] parentValues;
 
