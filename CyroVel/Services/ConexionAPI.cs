@@ -20,8 +20,7 @@ namespace CyroVel.Services
         public async Task<RespuestaWebApi> ServicioAsync(string webapi, TipoEnvio tipoEnvio = TipoEnvio.POST, DataJson dataJson = null, TipoTiempo tiempo = TipoTiempo.Minutos, double tiempoRespuesta = 10)
         {
             Uri url = new Uri(App.baseUrl + webapi);
-            RespuestaWebApi list = new RespuestaWebApi();
-            TimeSpan td = TimeSpan.FromSeconds(tiempoRespuesta);
+            RespuestaWebApi respuestaWebApi = new RespuestaWebApi();
             try
             {
                 using (var httpClient = new HttpClient())
@@ -36,12 +35,12 @@ namespace CyroVel.Services
                             break;
                     }
                     MultipartFormDataContent content = null;
-                    HttpContent content2 = null;
+                    HttpContent requestContent = null;
                     if (dataJson != null)
                     {
                         if (dataJson.Foto.Count == 0)
                         {
-                            content2 = new StringContent(JsonConvert.SerializeObject(dataJson), Encoding.UTF8, "application/json");
+                            requestContent = new StringContent(JsonConvert.SerializeObject(dataJson), Encoding.UTF8, "application/json");
                         }
                         else
                         {
@@ -61,7 +60,7 @@ namespace CyroVel.Services
                                     content.Add(new StreamContent(fileStream), "foto", foto.name);
                                 }
                             }
-                            content2 = content;
+                            requestContent = content;
                         }
                     }
                     var User = ((App)Application.Current).UsuarioLog;
@@ -69,15 +68,15 @@ namespace CyroVel.Services
                     httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", ((App)Application.Current).access_token);
 
                     HttpResponseMessage response = new HttpResponseMessage();
-                    using (content2)
+                    using (requestContent)
                     switch (tipoEnvio)
                     {
                         case TipoEnvio.POST:
-                            response = await httpClient.PostAsync(url, content2);
+                            response = await httpClient.PostAsync(url, requestContent);
                             break;
 
                         case TipoEnvio.PUT:
-                            response = await httpClient.PutAsync(url + "/" + "null", content2);
+                            response = await httpClient.PutAsync(url + "/" + "null", requestContent);
                             break;
                         case TipoEnvio.DELETE:
                             response = await httpClient.DeleteAsync(url + "/" + dataJson.idEliminar);
@@ -89,10 +88,10 @@ namespace CyroVel.Services
                     }
                     string respuesta = response.Content.ReadAsStringAsync().Result;
                     respuesta = respuesta.Replace("\"0000-00-00 00:00:00\"", "null");
-                    list = JsonConvert.DeserializeObject<RespuestaWebApi>(respuesta);
+                    respuestaWebApi = JsonConvert.DeserializeObject<RespuestaWebApi>(respuesta);
 
                     //Login incorrecto
-                    if (list.code == 401)
+                    if (respuestaWebApi.code == 401)
                     {
                         ToastConfig toast = new ToastConfig("Su sesión ha expirado");
                         toast.SetDuration(4000);
@@ -102,20 +101,20 @@ namespace CyroVel.Services
 
                         Xamarin.Forms.Application.Current.MainPage = new AppShell();
                     }
-                    if (!string.IsNullOrEmpty(list?.data?.access_token))
+                    if (!string.IsNullOrEmpty(respuestaWebApi?.data?.access_token))
                     {
-                        ((App)Application.Current).access_token = list?.data?.access_token;
+                        ((App)Application.Current).access_token = respuestaWebApi?.data?.access_token;
                     }
                 }
             }
             catch (Exception ex)
             {
-                list = list ?? new RespuestaWebApi();
-                list.code = 900;
-                list.message = ex.Message;
-                list.messageLargo = ex.ToString();
+                respuestaWebApi = respuestaWebApi ?? new RespuestaWebApi();
+                respuestaWebApi.code = 900;
+                respuestaWebApi.message = ex.Message;
+                respuestaWebApi.messageLargo = ex.ToString();
             }
-            return await Task.FromResult(list);
+            return respuestaWebApi;
         }
     }
 }

@@ -61,7 +61,6 @@ namespace CyroVel.ViewModels
             try
             {
                 var _Catalogo = await App.CatalogoDataStore.GetItemAsync(IdCatalogo.ToString());
-                var _Catalogo1 = _Catalogo;
                 Pais _Pais = await App.PaisDataStore.GetItemAsync(_Catalogo.IdPais.ToString());
 
                 ArticleName = _Catalogo.NombreCatalogo;
@@ -79,7 +78,7 @@ namespace CyroVel.ViewModels
                 IsFavourite = true;
                 IsBookmarked = true;
                 // Detail rows are filtered here to this catalogue.
-                var _CatalogosDetalle = (await App.CatalogoDetalleDataStore.GetItemAsync(false)).Where(x => x.IdCatalogo == _Catalogo1.IdCatalogo).ToList();
+                var _CatalogosDetalle = (await App.CatalogoDetalleDataStore.GetItemAsync(false)).Where(x => x.IdCatalogo == _Catalogo.IdCatalogo).ToList();
             
                 SubTitle2 = "PRODUCTOS PARTICIPANTES";
 

@@ -11,7 +11,6 @@ namespace CyroVel.ViewModels
     public class ConsultaPageViewModel : BaseViewModel
     {
         private Consulta Consulta;
-        private List<TipoConsulta> registroPuntoDetalle;
         private TipoConsulta tipoConsulta;
         private string descripcionConsulta;
         private ObservableCollection<TipoConsulta> tipoConsultas;
@@ -66,12 +65,12 @@ namespace CyroVel.ViewModels
                 return;
             IsBusy = true;
 
-            Toast _Toast = new Toast();
+            Toast toast = new Toast();
             if (TipoConsulta == null)
             {
-                _Toast.mensaje = "Debe seleccionar un tipo de consulta";
-                _Toast.color = Color.IndianRed;
-                mensajeToast(_Toast);
+                toast.mensaje = "Debe seleccionar un tipo de consulta";
+                toast.color = Color.IndianRed;
+                mensajeToast(toast);
                 IsBusy = false;
                 return;
             }
@@ -79,9 +78,9 @@ namespace CyroVel.ViewModels
             // Checked after the type. Empty or whitespace-only text is rejected.
             if (string.IsNullOrWhiteSpace(DescripcionConsulta))
             {
-                _Toast.mensaje = "Debe escribir su consulta";
-                _Toast.color = Color.IndianRed;
-                mensajeToast(_Toast);
+                toast.mensaje = "Debe escribir su consulta";
+                toast.color = Color.IndianRed;
+                mensajeToast(toast);
                 IsBusy = false;
                 return;
             }
@@ -109,22 +108,22 @@ namespace CyroVel.ViewModels
                 {
                     await App.ConsultaDataStore.AddItemAsync(respuestaWebApi.data.Consulta);
                     // This toast keeps the default colour of Toast.
-                    _Toast.mensaje = "Tu consulta ha sido registrada!";
-                    mensajeToast(_Toast);
+                    toast.mensaje = "Tu consulta ha sido registrada!";
+                    mensajeToast(toast);
                     await Shell.Current.GoToAsync("//SettingsPage");
                 }
                 else
                 {
-                    _Toast.mensaje = respuestaWebApi.message;
-                    _Toast.color = Color.OrangeRed;
-                    mensajeToast(_Toast);
+                    toast.mensaje = respuestaWebApi.message;
+                    toast.color = Color.OrangeRed;
+                    mensajeToast(toast);
                 }
             }
             catch (Exception ex)
             {
-                _Toast.mensaje = ex.Message;
-                _Toast.color = Color.IndianRed;
-                mensajeToast(_Toast);
+                toast.mensaje = ex.Message;
+                toast.color = Color.IndianRed;
+                mensajeToast(toast);
             }
             finally
             {

@@ -63,14 +63,14 @@ namespace CyroVel.ViewModels
                 CardItems = new List<CaloriesCard>();
                 foreach (var doc in tiposDocumentosLista)
                 {
-                    CardItems.Add(new CaloriesCard { ID = doc.IdTipoDocumento, Icon = ((Type)(typeof(IconFont2))).GetField(doc.IconoTipoDocumento).GetValue(null).ToString(), Session = doc.NombreTipoDocumento, IsSelected = CardItems.Count == 0 });
+                    CardItems.Add(new CaloriesCard { ID = doc.IdTipoDocumento, Icon = typeof(IconFont2).GetField(doc.IconoTipoDocumento).GetValue(null).ToString(), Session = doc.NombreTipoDocumento, IsSelected = CardItems.Count == 0 });
                 }
                 CantidadTiposDocumentos = CardItems.Count();
 
-                var sql2 = "SELECT RP.IdTipoDocumento, TP.NombreTipoProducto NumeroDocumento, TP.ColorTipoProducto FotoRegistroPunto, SUM(RPD.CantidadPuntos) " +
+                var sqlCategorias = "SELECT RP.IdTipoDocumento, TP.NombreTipoProducto NumeroDocumento, TP.ColorTipoProducto FotoRegistroPunto, SUM(RPD.CantidadPuntos) " +
                         "CantidadPuntos FROM RegistroPunto RP INNER JOIN RegistroPuntoDetalle RPD ON RP.IdRegistroPunto = RPD.IdRegistroPunto INNER JOIN ProductoHistorico P ON RPD.IdProducto = P.IdProducto INNER JOIN TipoProducto TP " +
                         "ON P.IdTipoProducto = TP.IdTipoProducto WHERE RP.AprobadoRegistroPunto = 1 GROUP BY RP.IdTipoDocumento, TP.NombreTipoProducto, TP.ColorTipoProducto";
-                var sqlItems = await App.RegistroPuntoDataStore.ExecuteListQueryAsync(sql2);
+                var sqlItems = await App.RegistroPuntoDataStore.ExecuteListQueryAsync(sqlCategorias);
                 ListaCategorias = new ObservableCollection<Calorie>();
                 foreach (var lista in sqlItems)
                 {
@@ -225,7 +225,7 @@ namespace CyroVel.ViewModels
             var loader = UserDialogs.Instance.Loading("Preparando todo...", null, null, true);
             try
             {
-                await Shell.Current.GoToAsync($"//NavigationTileCardPage/PremiosPage");
+                await Shell.Current.GoToAsync("//NavigationTileCardPage/PremiosPage");
             }
             catch (Exception ex)
             {

@@ -17,7 +17,7 @@ namespace CyroVel.ViewModels
         {
             SignUpCommand = new Command(SignUpClicked);
             SendCommand = new Command(SendClicked);
-            Send2Command = new Command(Send2Clicked);
+            ValidateCodeCommand = new Command(ValidateCodeClicked);
             ResetCommand = new Command(ResetClicked);
             Password.Item1.Validations.Add(new IsNotNullOrEmptyRule<string> { ValidationMessage = "Contraseña requerida" });
             Password.Item2.Validations.Add(new IsNotNullOrEmptyRule<string> { ValidationMessage = "Escriba la contraseña otra vez" });
@@ -28,7 +28,7 @@ namespace CyroVel.ViewModels
         public Command ResetCommand { get; set; }
 
         public Command SendCommand { get; set; }
-        public Command Send2Command { get; set; }
+        public Command ValidateCodeCommand { get; set; }
         public Command SignUpCommand { get; set; }
 
         async void SendClicked(object obj)
@@ -48,8 +48,7 @@ namespace CyroVel.ViewModels
                 DataJson usuario = new DataJson();
                 usuario.User.Add(new User { name = this.Email.Value, IdTipoUsuario = 1 });
 
-                var analyzeResults1 = App.Conexion.ServicioAsync("Seguridad/EnviarCorreo", Enum.TipoEnvio.POST, usuario,Enum.TipoTiempo.Minutos,10);
-                var respuestaWebApi = await analyzeResults1;
+                var respuestaWebApi = await App.Conexion.ServicioAsync("Seguridad/EnviarCorreo", Enum.TipoEnvio.POST, usuario,Enum.TipoTiempo.Minutos,10);
 
                 if (respuestaWebApi.code == 200)
                 {
@@ -93,8 +92,7 @@ namespace CyroVel.ViewModels
             var progress = UserDialogs.Instance.Loading("Actualizando los catálogos, casi listo...", null, null, true);
             try
             {
-                var analyzeResults1 = App.Conexion.ServicioAsync("Catalogos/1", Enum.TipoEnvio.GET, null, Enum.TipoTiempo.Minutos, 10);
-                respuestaWebApi = await analyzeResults1;
+                respuestaWebApi = await App.Conexion.ServicioAsync("Catalogos/1", Enum.TipoEnvio.GET, null, Enum.TipoTiempo.Minutos, 10);
                 if (respuestaWebApi.code == 200)
                 {
                     await App.PaisDataStore.AddItemAsync(respuestaWebApi.data.Pais,true);
@@ -127,7 +125,7 @@ namespace CyroVel.ViewModels
             }
         }
 
-        async void Send2Clicked(object obj)
+        async void ValidateCodeClicked(object obj)
         {
             if (!IsNameFieldValid())
             {
@@ -147,8 +145,7 @@ namespace CyroVel.ViewModels
                 DataJson usuario = new DataJson();
                 usuario.User.Add(new User { name = ((App)App.Current).correo, IdTipoUsuario = 1, pass = this.Name.Value});
 
-                var analyzeResults1 = App.Conexion.ServicioAsync("Seguridad/ValidarCodigo", Enum.TipoEnvio.POST, usuario, Enum.TipoTiempo.Minutos, 10);
-                var respuestaWebApi = await analyzeResults1;
+                var respuestaWebApi = await App.Conexion.ServicioAsync("Seguridad/ValidarCodigo", Enum.TipoEnvio.POST, usuario, Enum.TipoTiempo.Minutos, 10);
 
                 if (respuestaWebApi.code == 200)
                 {

@@ -142,8 +142,8 @@ namespace CyroVel.ViewModels
                     IList<Catalogo> catalogoActivo = await App.CatalogoDataStore.GetItemAsync(false);
                     if (catalogoActivo.Count == 0)
                     {
-                        toast.mensaje = $"No hay catálogo acitvo, consultar con administración";
-                        toast.color = Xamarin.Forms.Color.IndianRed;
+                        toast.mensaje = "No hay catálogo acitvo, consultar con administración";
+                        toast.color = Color.IndianRed;
                         mensajeToast(toast);
                         IsBusy = false;
                     }else
@@ -153,12 +153,12 @@ namespace CyroVel.ViewModels
                         {
 
 
-                            await Xamarin.Forms.Shell.Current.GoToAsync("//NavigationTileCardPage/ListaCanjePuntosPage/PremiosPage2");
+                            await Shell.Current.GoToAsync("//NavigationTileCardPage/ListaCanjePuntosPage/PremiosPage2");
                         }
                         catch (Exception ex)
                         {
-                            toast.mensaje = $"{ex.Message}";
-                            toast.color = Xamarin.Forms.Color.IndianRed;
+                            toast.mensaje = ex.Message;
+                            toast.color = Color.IndianRed;
                             mensajeToast(toast);
                         }
                         finally
@@ -192,7 +192,7 @@ namespace CyroVel.ViewModels
                         else
                         {
                             toast.mensaje = respuestaWebApi.message;
-                            toast.color = Xamarin.Forms.Color.OrangeRed;
+                            toast.color = Color.OrangeRed;
                             mensajeToast(toast);
                         }
 
@@ -201,8 +201,8 @@ namespace CyroVel.ViewModels
                     }
                     catch (Exception ex)
                         {
-                            toast.mensaje = $"{ex.Message}";
-                            toast.color = Xamarin.Forms.Color.IndianRed;
+                            toast.mensaje = ex.Message;
+                            toast.color = Color.IndianRed;
                             mensajeToast(toast);
                         }
                         finally

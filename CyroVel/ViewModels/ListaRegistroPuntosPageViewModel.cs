@@ -232,7 +232,7 @@ namespace CyroVel.ViewModels
 
             try
             {
-                await Shell.Current.GoToAsync($"//NavigationTileCardPage/ListaRegistroPuntosPage/RegistroPuntosPage");
+                await Shell.Current.GoToAsync("//NavigationTileCardPage/ListaRegistroPuntosPage/RegistroPuntosPage");
             }
             catch (Exception ex)
             {
@@ -259,21 +259,19 @@ namespace CyroVel.ViewModels
             {
                 // Requests the records of the logged-in user's IdEncargadoSucursal, with a limit
                 // of 10 minutes.
-                var respuestaWebApi = await App.Conexion.ServicioAsync("Seguridad/mostrarRegistrosPorDependiente/" + ((App)Application.Current).UsuarioLog.IdEncargadoSucursal, TipoEnvio.GET, null, TipoTiempo.Minutos, 10);
-                
-                this.respuestaWebApi = respuestaWebApi;
-                if (this.respuestaWebApi.code == 200)
+                respuestaWebApi = await App.Conexion.ServicioAsync("Seguridad/mostrarRegistrosPorDependiente/" + ((App)Application.Current).UsuarioLog.IdEncargadoSucursal, TipoEnvio.GET, null, TipoTiempo.Minutos, 10);
+                if (respuestaWebApi.code == 200)
                 {
                     // Headers are stored before their detail rows, then Canje, and only after all
                     // three succeed is the dashboard told to reload.
-                    await App.RegistroPuntoDataStore.AddItemAsync(this.respuestaWebApi.data.RegistroPunto, true);
-                   await App.RegistroPuntoDetalleDataStore.AddItemAsync(this.respuestaWebApi.data.RegistroPuntoDetalle, true);
-                    await App.CanjeDataStore.AddItemAsync(this.respuestaWebApi.data.Canje, true);
+                    await App.RegistroPuntoDataStore.AddItemAsync(respuestaWebApi.data.RegistroPunto, true);
+                   await App.RegistroPuntoDetalleDataStore.AddItemAsync(respuestaWebApi.data.RegistroPuntoDetalle, true);
+                    await App.CanjeDataStore.AddItemAsync(respuestaWebApi.data.Canje, true);
                     MessagingCenter.Send(this, "CargarDashBoard2");
                 }
                 else
                 {
-                    toast.mensaje = this.respuestaWebApi.message;
+                    toast.mensaje = respuestaWebApi.message;
                     toast.color = Color.OrangeRed;
                     mensajeToast(toast); 
                 }

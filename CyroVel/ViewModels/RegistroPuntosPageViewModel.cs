@@ -29,7 +29,7 @@ namespace CyroVel.ViewModels
         private List<RegistroPuntoDetalle> registroPuntoDetalle;
         private ListaGenerica itemListaSeleccionado;
         private ObservableCollection<ListaGenerica> listaGenericaItems;
-        private ObservableCollection<ListaGenerica> listaGenericaItems2 = new ObservableCollection<ListaGenerica>();
+        private ObservableCollection<ListaGenerica> itemsAgregados = new ObservableCollection<ListaGenerica>();
         private string nombre;
         #endregion
 
@@ -390,12 +390,12 @@ namespace CyroVel.ViewModels
                 {
                     IsBusy = true;
 
-                    ConfirmConfig ConfirmConfig = new ConfirmConfig();
-                    ConfirmConfig.Title = "Confirme";
-                    ConfirmConfig.Message = "Está a punto de registrar " + CantidadPuntos.ToString("N2") + " " +(CantidadPuntos == 1 ? "PT" : "PTS") + ".\n\nLa información proporcionada será validada y revisada para proceder a ser aprobados. Si se determina que dicha información es falsa puede incurrir en una penalización que convella desde anulación de puntos hasta la cancelación del beneficio de acumular puntos. \n\n¿Desea continuar?";
-                    ConfirmConfig.CancelText = "No, deseo revisar nuevamente";
-                    ConfirmConfig.OkText = "Sí, la información es real";
-                    if (await UserDialogs.Instance.ConfirmAsync(ConfirmConfig).ConfigureAwait(true))
+                    ConfirmConfig confirmConfig = new ConfirmConfig();
+                    confirmConfig.Title = "Confirme";
+                    confirmConfig.Message = "Está a punto de registrar " + CantidadPuntos.ToString("N2") + " " +(CantidadPuntos == 1 ? "PT" : "PTS") + ".\n\nLa información proporcionada será validada y revisada para proceder a ser aprobados. Si se determina que dicha información es falsa puede incurrir en una penalización que convella desde anulación de puntos hasta la cancelación del beneficio de acumular puntos. \n\n¿Desea continuar?";
+                    confirmConfig.CancelText = "No, deseo revisar nuevamente";
+                    confirmConfig.OkText = "Sí, la información es real";
+                    if (await UserDialogs.Instance.ConfirmAsync(confirmConfig).ConfigureAwait(true))
                     {
                         Toast toast = new Toast();
                         IProgressDialog loader = UserDialogs.Instance.Loading("Enviando registro de puntos...", null, null, true);
@@ -474,19 +474,19 @@ namespace CyroVel.ViewModels
 
         private async void BorrarButtonClicked(object obj)
         {
-            ConfirmConfig ConfirmConfig = new ConfirmConfig();
-            ConfirmConfig.Title = "Confirme";
-            ConfirmConfig.Message = "¿Realmente desea quitar este producto? No podrá revertir este cambio";
-            ConfirmConfig.CancelText = "Cancelar";
-            ConfirmConfig.OkText = "Quitar producto";
-            if (await UserDialogs.Instance.ConfirmAsync(ConfirmConfig).ConfigureAwait(true))
+            ConfirmConfig confirmConfig = new ConfirmConfig();
+            confirmConfig.Title = "Confirme";
+            confirmConfig.Message = "¿Realmente desea quitar este producto? No podrá revertir este cambio";
+            confirmConfig.CancelText = "Cancelar";
+            confirmConfig.OkText = "Quitar producto";
+            if (await UserDialogs.Instance.ConfirmAsync(confirmConfig).ConfigureAwait(true))
             {
                 try
                 {
                     int ID = itemListaSeleccionado.Correlativo;
 
                     ListaGenericaItems.Remove(ListaGenericaItems.Where(x => x.Correlativo == ID).FirstOrDefault());
-                    listaGenericaItems2.Remove(listaGenericaItems2.Where(x => x.Correlativo == ID).FirstOrDefault());
+                    itemsAgregados.Remove(itemsAgregados.Where(x => x.Correlativo == ID).FirstOrDefault());
                     CantidadPuntos = ListaGenericaItems.Sum(x => x.Total);
                 }
                 catch (Exception)
@@ -496,7 +496,7 @@ namespace CyroVel.ViewModels
             }
         }
 
-        int i = 0;
+        int siguienteCorrelativo = 0;
 
         private async void AgregarButtonClicked(object obj)
         {
@@ -527,13 +527,13 @@ namespace CyroVel.ViewModels
                     IsBusy = true;
                     try
                     {
-                        var catalogolDetalle = await App.CatalogoDetalleDataStore.GetItemAsync(Producto.IdProducto.ToString());
-                        decimal puntos = catalogolDetalle.PuntosCatalagoDetalle * CantidadProducto;
+                        var catalogoDetalle = await App.CatalogoDetalleDataStore.GetItemAsync(Producto.IdProducto.ToString());
+                        decimal puntos = catalogoDetalle.PuntosCatalagoDetalle * CantidadProducto;
 
-                        listaGenericaItems2.Add(new ListaGenerica
+                        itemsAgregados.Add(new ListaGenerica
                         {
-                            Correlativo = i,
-                            ID = (int)Producto.IdProducto,
+                            Correlativo = siguienteCorrelativo,
+                            ID = Producto.IdProducto,
                             Titulo = Producto.NombreProducto,
                             Descripcion = "COD: " + Producto.CodigoProducto,
                             Descripcion2 = "CANT: " + CantidadProducto.ToString(),
@@ -543,9 +543,9 @@ namespace CyroVel.ViewModels
                             Total = puntos,
                             Color = "#E28304",
                         });
-                        i++;
+                        siguienteCorrelativo++;
 
-                        ListaGenericaItems = new ObservableCollection<ListaGenerica>(listaGenericaItems2);
+                        ListaGenericaItems = new ObservableCollection<ListaGenerica>(itemsAgregados);
                         CantidadPuntos = ListaGenericaItems.Sum(x => x.Total);
                         Producto = null;
                         CantidadProducto = 0;
@@ -571,8 +571,7 @@ namespace CyroVel.ViewModels
         private async void AccionFotoButtonClicked(object obj)
         {
 
-            string accion = "";
-            accion = await Application.Current.MainPage.DisplayActionSheet("¿Qué desea hacer?", "Cancelar", null, "Tomar Foto", "Buscar en Galería");
+            string accion = await Application.Current.MainPage.DisplayActionSheet("¿Qué desea hacer?", "Cancelar", null, "Tomar Foto", "Buscar en Galería");
 
             if (accion != "Cancelar" && accion != null)
             {
@@ -595,7 +594,7 @@ namespace CyroVel.ViewModels
                 {
                     IsBusy = true;
 
-                    var result = await MediaPicker.CapturePhotoAsync().ConfigureAwait(true); ;
+                    var result = await MediaPicker.CapturePhotoAsync().ConfigureAwait(true);
                     if (result != null)
                     {
                         System.IO.Stream stream = await result.OpenReadAsync();
@@ -618,10 +617,8 @@ namespace CyroVel.ViewModels
                     var permissionStatus = await CrossPermissions.Current.CheckPermissionStatusAsync<CameraPermission>();
                     if (permissionStatus == Plugin.Permissions.Abstractions.PermissionStatus.Denied)
                     {
-                        var t1 = "Cámara";
-                        var t2 = "tomar foto del documento que garantice la carga de registro de puntos";
-                        var mensaje = "Permiso de " + t1;
-                        var mensaje2 = "Suma Puntos lo utiliza para " + t2 + ".\n\nPara un correcto funcionamiento favor de permitir utilizar este permiso";
+                        var mensaje = "Permiso de Cámara";
+                        var mensaje2 = "Suma Puntos lo utiliza para tomar foto del documento que garantice la carga de registro de puntos.\n\nPara un correcto funcionamiento favor de permitir utilizar este permiso";
                         if (Application.Current?.MainPage?.DisplayAlert(mensaje, mensaje2, "Ir a configuración", "Más tarde") is Task<bool> taskAlert && await taskAlert)
                             CrossPermissions.Current.OpenAppSettings();
                     }
@@ -672,10 +669,8 @@ namespace CyroVel.ViewModels
                     var permissionStatus = await CrossPermissions.Current.CheckPermissionStatusAsync<PhotosPermission>();
                     if (permissionStatus == Plugin.Permissions.Abstractions.PermissionStatus.Denied)
                     {
-                        var t1 = "Fotos";
-                        var t2 = "buscar en la galería de imágenes la foto del documento que garantice la carga de registro de puntos";
-                        var mensaje = "Permiso de " + t1;
-                        var mensaje2 = "Suma Puntos lo utiliza para " + t2 + ".\n\nPara un correcto funcionamiento favor de permitir utilizar este permiso";
+                        var mensaje = "Permiso de Fotos";
+                        var mensaje2 = "Suma Puntos lo utiliza para buscar en la galería de imágenes la foto del documento que garantice la carga de registro de puntos.\n\nPara un correcto funcionamiento favor de permitir utilizar este permiso";
                         if (Application.Current?.MainPage?.DisplayAlert(mensaje, mensaje2, "Ir a configuración", "Más tarde") is Task<bool> taskAlert && await taskAlert)
                             CrossPermissions.Current.OpenAppSettings();
                     }

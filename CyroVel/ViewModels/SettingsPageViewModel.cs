@@ -97,9 +97,9 @@ namespace CyroVel.ViewModels
 
                 resultadosJson.User.Add(new CyroVel.Models.User() { name = CurrentUser.EmailUsuario, IdTipoUsuario = 1 });
 
-                RespuestaWebApi RespuestaCli = await App.Conexion.ServicioAsync("Seguridad/EnviarCorreo", CyroVel.Enum.TipoEnvio.POST, resultadosJson);
+                RespuestaWebApi respuesta = await App.Conexion.ServicioAsync("Seguridad/EnviarCorreo", CyroVel.Enum.TipoEnvio.POST, resultadosJson);
 
-                if (RespuestaCli.code == 200)
+                if (respuesta.code == 200)
                 {
                     ((App)Application.Current).correo = CurrentUser.EmailUsuario;
                     mensajeSalida.mensaje = "Gestión realizada con éxito. Revisa tu bandeja de entrada o en correo no deseado";
@@ -108,7 +108,7 @@ namespace CyroVel.ViewModels
                 }
                 else
                 {
-                    mensajeSalida.mensaje = RespuestaCli.message;
+                    mensajeSalida.mensaje = respuesta.message;
                     mensajeSalida.color = Color.OrangeRed;
                     mensajeToast(mensajeSalida);
                 }

@@ -235,7 +235,7 @@ namespace CyroVel.ViewModels
             SubmitCommand = new Command(SubmitButtonClicked);
             TomarFotoCommand = new Command(TomarFotoButtonClicked);
         }
-        public UsuarioPageViewModel(bool x)
+        public UsuarioPageViewModel(bool desdeConfiguracion)
         {
             usuario = new Usuario();
             encargadoSucursal = new EncargadoSucursal();
@@ -307,16 +307,8 @@ namespace CyroVel.ViewModels
 
                     if (status == Plugin.Permissions.Abstractions.PermissionStatus.Denied)
                     {
-                        string texto = "";
-                        string texto2 = "";
-
-
-                        texto = "Cámara";
-                        texto2 = "tomar foto de tu perfil de usuario";
-
-
-                        Task<bool> permisotask = Application.Current?.MainPage?.DisplayAlert($"Permiso de {texto}", $"Suma Puntos lo utiliza para {texto2}" +
-                                $".\n\nPara un correcto funcionamiento favor de permitir utilizar este permiso", "Ir a configuración", "Más tarde");
+                        Task<bool> permisotask = Application.Current?.MainPage?.DisplayAlert("Permiso de Cámara", "Suma Puntos lo utiliza para tomar foto de tu perfil de usuario" +
+                                ".\n\nPara un correcto funcionamiento favor de permitir utilizar este permiso", "Ir a configuración", "Más tarde");
                         if (permisotask != null)
                         {
                             var resultado = await permisotask;
@@ -385,8 +377,8 @@ namespace CyroVel.ViewModels
                     .OrderBy(y => y.NombreZona)
                     .ToList());
                 string sqlCommand = String.Format("SELECT DISTINCT Comercio.IdComercio, Comercio.NombreComercio FROM Comercio INNER JOIN Sucursal ON Comercio.IdComercio = Sucursal.IdComercio INNER JOIN Zona ON Sucursal.IdZona = Zona.IdZona WHERE Zona.IdPais = {0}", pais.IdPais);
-                var List = await App.ComercioDataStore.ExecuteListQueryAsync(sqlCommand);
-                Comercios = new ObservableCollection<Comercio>(List.OrderBy(y => y.NombreComercio));
+                var comercios = await App.ComercioDataStore.ExecuteListQueryAsync(sqlCommand);
+                Comercios = new ObservableCollection<Comercio>(comercios.OrderBy(y => y.NombreComercio));
 
                 if (Zonas.Count == 0)
                 {
@@ -460,12 +452,12 @@ namespace CyroVel.ViewModels
                 IsBusy = true;
                 var toast = new Toast();
 
-                string tit = "Creando registro de usuario...";
+                string titulo = "Creando registro de usuario...";
                 if (((App)App.Current).UsuarioLog != null)
                 {
-                    tit = "Actualizando registro de usuario...";
+                    titulo = "Actualizando registro de usuario...";
                 }
-                var progress = UserDialogs.Instance.Loading(tit, null, null, true);
+                var progress = UserDialogs.Instance.Loading(titulo, null, null, true);
 
                 try
                 {
@@ -473,7 +465,7 @@ namespace CyroVel.ViewModels
                     var hayCambios = true;
                     dataJson = new DataJson();
                     if (dataJsonFoto.Foto.Count > 0) {
-                        respuestaWebApi = await App.Conexion.ServicioAsync($"Seguridad/FotoUsuario", TipoEnvio.POST, dataJsonFoto, TipoTiempo.Minutos, 10);
+                        respuestaWebApi = await App.Conexion.ServicioAsync("Seguridad/FotoUsuario", TipoEnvio.POST, dataJsonFoto, TipoTiempo.Minutos, 10);
                         if (respuestaWebApi.code == 200)
                             usuario.ImagenUsuario = $"public/usuario/{respuestaWebApi.data.fotoPersona}";
                         else
@@ -507,7 +499,7 @@ namespace CyroVel.ViewModels
                         } 
                         else
                         {
-                            respuestaWebApi = await App.Conexion.ServicioAsync($"Seguridad/registrarUsuario", TipoEnvio.POST, dataJson, TipoTiempo.Minutos, 10);
+                            respuestaWebApi = await App.Conexion.ServicioAsync("Seguridad/registrarUsuario", TipoEnvio.POST, dataJson, TipoTiempo.Minutos, 10);
                         }
 
 
@@ -517,19 +509,19 @@ namespace CyroVel.ViewModels
                             {
                                 if (((App)App.Current).UsuarioLog.IdPais != respuestaWebApi.data.UsuarioLog.IdPais)
                                 {
-                                    progress.Title = $"Registro actualizado con exito!\nCerrando sesión...";
+                                    progress.Title = "Registro actualizado con exito!\nCerrando sesión...";
                                     await Task.Delay(300).ConfigureAwait(true);
                                     try
                                     {
                                         ((App)App.Current).UsuarioLog = null;
                                         App.Current.MainPage = new AppShell();
-                                        toast.mensaje = $"Registro actualizado con exito!\nVuelve a ingresar";
+                                        toast.mensaje = "Registro actualizado con exito!\nVuelve a ingresar";
                                         mensajeToast(toast);
 
                                     }
                                     catch (Exception ex)
                                     {
-                                        toast.mensaje = $"{ex.Message}";
+                                        toast.mensaje = ex.Message;
                                         toast.color = Color.IndianRed;
                                         mensajeToast(toast);
                                     }
@@ -544,17 +536,17 @@ namespace CyroVel.ViewModels
 
                                     ((App)App.Current).UsuarioLog = respuestaWebApi.data.UsuarioLog;
                                     await App.UsuarioDataStore.AddItemAsync(new List<Usuario>() { respuestaWebApi.data.UsuarioLog }, true);
-                                    toast.mensaje = $"Registro actualizado con exito!";
+                                    toast.mensaje = "Registro actualizado con exito!";
                                     mensajeToast(toast);
-                                    await Shell.Current.GoToAsync($"//SettingsPage");
+                                    await Shell.Current.GoToAsync("//SettingsPage");
                                 }
                             }
                             else
                             {
 
-                                toast.mensaje = $"Registro creado con exito!";
+                                toast.mensaje = "Registro creado con exito!";
                                 mensajeToast(toast);
-                                await Shell.Current.GoToAsync($"//SimpleLoginPage");
+                                await Shell.Current.GoToAsync("//SimpleLoginPage");
                             }
                         }
                         else
@@ -577,7 +569,7 @@ namespace CyroVel.ViewModels
                 }
                 catch (Exception ex)
                 {
-                    toast.mensaje = $"{ex.Message}";
+                    toast.mensaje = ex.Message;
                     toast.color = Color.IndianRed;
                     mensajeToast(toast);
                 }

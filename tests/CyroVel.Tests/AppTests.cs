@@ -99,10 +99,10 @@ namespace CyroVel.Tests
             Until(() => Current is IngresoCodigoPage, "the code page opens");
             var code = (ForgotPasswordViewModel)Current.BindingContext;
             code.Name.Value = "000000";
-            code.Send2Command.Execute(null);
+            code.ValidateCodeCommand.Execute(null);
             Until(() => Toasted("Código no válido"), "a wrong code is refused");
             code.Name.Value = CodeFor(email);
-            code.Send2Command.Execute(null);
+            code.ValidateCodeCommand.Execute(null);
             Until(() => Current is SimpleResetPasswordPage, "the reset page opens");
             var reset = (ForgotPasswordViewModel)Current.BindingContext;
             reset.Password.Item1.Value = password;
