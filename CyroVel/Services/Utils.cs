@@ -138,7 +138,7 @@ namespace CyroVel.Services
                     break;
             }
             var permissionStatus = await permission.CheckPermissionStatusAsync();
-            var tempFlag = false;
+            var pedirPermiso = false;
             if (permissionStatus == PermissionStatus.Denied)
             {
                 if (Device.RuntimePlatform == Device.iOS)
@@ -146,7 +146,7 @@ namespace CyroVel.Services
                     var task = Application.Current?.MainPage
                             ?.DisplayAlert(
                                 title: "Permiso de " + elQue,
-                                message: $"Suma Puntos lo utiliza para "+ paraQue + ".\n\nPara un correcto funcionamiento favor de permitir utilizar este permiso",
+                                message: "Suma Puntos lo utiliza para "+ paraQue + ".\n\nPara un correcto funcionamiento favor de permitir utilizar este permiso",
                                 accept: "Ir a configuración",
                                 cancel: "Más tarde");
                     if (task == null)
@@ -157,10 +157,10 @@ namespace CyroVel.Services
                 }
                 else
                 {
-                    tempFlag = true;
+                    pedirPermiso = true;
                 }
             }
-            if (tempFlag || permissionStatus != PermissionStatus.Granted)
+            if (pedirPermiso || permissionStatus != PermissionStatus.Granted)
             {
                 try
                 {
@@ -173,7 +173,7 @@ namespace CyroVel.Services
                         var task = Application.Current?.MainPage
                                 ?.DisplayAlert(
                                     title: "Permiso de " + elQue,
-                                    message: $"Suma Puntos lo utiliza para " + paraQue + ".\n\nPara un correcto funcionamiento favor de permitir utilizar este permiso",
+                                    message: "Suma Puntos lo utiliza para " + paraQue + ".\n\nPara un correcto funcionamiento favor de permitir utilizar este permiso",
                                     accept: "Ir a configuración",
                                     cancel: "Más tarde");
                         if (task == null)

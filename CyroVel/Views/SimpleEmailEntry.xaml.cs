@@ -2,9 +2,9 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace CyroVel.Views {
-    [global::Xamarin.Forms.Internals.PreserveAttribute(AllMembers = true)]
+    [Xamarin.Forms.Internals.Preserve(AllMembers = true)]
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class SimpleEmailEntry : global::Xamarin.Forms.ContentView {
+    public partial class SimpleEmailEntry : ContentView {
         public SimpleEmailEntry() {
             InitializeComponent();
         }

@@ -38,15 +38,15 @@ namespace CyroVel.Views {
             var closeButton = new SfButton();
 
             EmailEntry = new BorderlessEntry();
-            ValidationLabel2 = new Label();
+            EmailValidationLabel = new Label();
             PasswordEntry = new BorderlessEntry();
-            ValidationLabel = new Label();
+            PasswordValidationLabel = new Label();
             ForgotPasswordLabel = new SfButton();
 
             RegisterName(nameScope, "EmailEntry", EmailEntry);
-            RegisterName(nameScope, "ValidationLabel2", ValidationLabel2);
+            RegisterName(nameScope, "EmailValidationLabel", EmailValidationLabel);
             RegisterName(nameScope, "PasswordEntry", PasswordEntry);
-            RegisterName(nameScope, "ValidationLabel", ValidationLabel);
+            RegisterName(nameScope, "PasswordValidationLabel", PasswordValidationLabel);
             RegisterName(nameScope, "ForgotPasswordLabel", ForgotPasswordLabel);
 
             var resources = new ResourceDictionary();
@@ -114,7 +114,7 @@ namespace CyroVel.Views {
             emailGrid.Children.Add(EmailEntry);
 
             Grid.SetColumn(emailErrorIcon, 1);
-            emailErrorIcon.SetBinding(VisualElement.IsVisibleProperty, new Binding("IsVisible", source: ValidationLabel2));
+            emailErrorIcon.SetBinding(VisualElement.IsVisibleProperty, new Binding("IsVisible", source: EmailValidationLabel));
             emailErrorIcon.Style = (Style)FindResource("ErrorIconLabelStyle");
             emailErrorIcon.Text = (string)FindResource("Error");
             emailGrid.Children.Add(emailErrorIcon);
@@ -122,14 +122,14 @@ namespace CyroVel.Views {
             emailBorder.Content = emailGrid;
             emailLayout.Children.Add(emailBorder);
 
-            ValidationLabel2.Margin = new Thickness(15, -3, 0, 0);
-            ValidationLabel2.FontSize = 12;
-            ValidationLabel2.SetBinding(VisualElement.IsVisibleProperty, new Binding("Email.IsValid", converter: (IValueConverter)FindResource("InverseBoolConverter")));
-            ValidationLabel2.Style = (Style)FindResource("SimpleLabelStyle");
-            ValidationLabel2.SetBinding(Label.TextProperty, new Binding("Email.Errors", converter: (IValueConverter)FindResource("FirstValidationErrorConverter")));
-            ValidationLabel2.SetDynamicResource(Label.TextColorProperty, "Red");
-            ValidationLabel2.VerticalOptions = LayoutOptions.FillAndExpand;
-            emailLayout.Children.Add(ValidationLabel2);
+            EmailValidationLabel.Margin = new Thickness(15, -3, 0, 0);
+            EmailValidationLabel.FontSize = 12;
+            EmailValidationLabel.SetBinding(VisualElement.IsVisibleProperty, new Binding("Email.IsValid", converter: (IValueConverter)FindResource("InverseBoolConverter")));
+            EmailValidationLabel.Style = (Style)FindResource("SimpleLabelStyle");
+            EmailValidationLabel.SetBinding(Label.TextProperty, new Binding("Email.Errors", converter: (IValueConverter)FindResource("FirstValidationErrorConverter")));
+            EmailValidationLabel.SetDynamicResource(Label.TextColorProperty, "Red");
+            EmailValidationLabel.VerticalOptions = LayoutOptions.FillAndExpand;
+            emailLayout.Children.Add(EmailValidationLabel);
             formGrid.Children.Add(emailLayout);
 
             // Password field
@@ -155,7 +155,7 @@ namespace CyroVel.Views {
             passwordGrid.Children.Add(PasswordEntry);
 
             Grid.SetColumn(passwordErrorIcon, 1);
-            passwordErrorIcon.SetBinding(VisualElement.IsVisibleProperty, new Binding("IsVisible", source: ValidationLabel));
+            passwordErrorIcon.SetBinding(VisualElement.IsVisibleProperty, new Binding("IsVisible", source: PasswordValidationLabel));
             passwordErrorIcon.Style = (Style)FindResource("ErrorIconLabelStyle");
             passwordErrorIcon.Text = (string)FindResource("Error");
             passwordGrid.Children.Add(passwordErrorIcon);
@@ -163,13 +163,13 @@ namespace CyroVel.Views {
             passwordBorder.Content = passwordGrid;
             passwordLayout.Children.Add(passwordBorder);
 
-            ValidationLabel.Margin = new Thickness(15, -3, 0, 0);
-            ValidationLabel.SetBinding(VisualElement.IsVisibleProperty, new Binding("Password.IsValid", converter: (IValueConverter)FindResource("InverseBoolConverter")));
-            ValidationLabel.Style = (Style)FindResource("SimpleLabelStyle");
-            ValidationLabel.SetBinding(Label.TextProperty, new Binding("Password.Errors", converter: (IValueConverter)FindResource("FirstValidationErrorConverter")));
-            ValidationLabel.SetDynamicResource(Label.TextColorProperty, "Red");
-            ValidationLabel.VerticalOptions = LayoutOptions.FillAndExpand;
-            passwordLayout.Children.Add(ValidationLabel);
+            PasswordValidationLabel.Margin = new Thickness(15, -3, 0, 0);
+            PasswordValidationLabel.SetBinding(VisualElement.IsVisibleProperty, new Binding("Password.IsValid", converter: (IValueConverter)FindResource("InverseBoolConverter")));
+            PasswordValidationLabel.Style = (Style)FindResource("SimpleLabelStyle");
+            PasswordValidationLabel.SetBinding(Label.TextProperty, new Binding("Password.Errors", converter: (IValueConverter)FindResource("FirstValidationErrorConverter")));
+            PasswordValidationLabel.SetDynamicResource(Label.TextColorProperty, "Red");
+            PasswordValidationLabel.VerticalOptions = LayoutOptions.FillAndExpand;
+            passwordLayout.Children.Add(PasswordValidationLabel);
             formGrid.Children.Add(passwordLayout);
 
             // Forgot password

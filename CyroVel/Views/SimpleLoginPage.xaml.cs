@@ -13,8 +13,8 @@ namespace CyroVel.Views
     {
         private BorderlessEntry EmailEntry;
         private BorderlessEntry PasswordEntry;
-        private Label ValidationLabel;
-        private Label ValidationLabel2;
+        private Label PasswordValidationLabel;
+        private Label EmailValidationLabel;
         private Syncfusion.XForms.Buttons.SfButton ForgotPasswordLabel;
 
         public SimpleLoginPage()

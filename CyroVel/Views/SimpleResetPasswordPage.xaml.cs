@@ -15,7 +15,7 @@ namespace CyroVel.Views
             if (((App)Application.Current).UsuarioLog != null)
             {
                 Cuenta.IsVisible = false;
-            };
+            }
         }
     }
 }

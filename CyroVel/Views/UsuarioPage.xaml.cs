@@ -26,8 +26,8 @@ namespace CyroVel.Views
                 //en caso de que el usuario este registrado y se este editando el perfil,
                 // se desabilita la edición del email y las contraseñas
                 Correo.IsEnabled = false;
-                Pass1.IsVisible = false;
-                Pass2.IsVisible = false;
+                Clave.IsVisible = false;
+                ConfirmarClave.IsVisible = false;
 
             }
             

@@ -16,19 +16,19 @@ namespace CyroVel.Views.Templates
 
         public object ParentBindingContext
         {
-            get { return (object)GetValue(ParentBindingContextProperty); }
+            get { return GetValue(ParentBindingContextProperty); }
             set { SetValue(ParentBindingContextProperty, value); }
         }
         public static readonly BindableProperty ParentBindingContextProperty = BindableProperty.Create("ParentBindingContext", typeof(object), typeof(ArticleListTemplate), null, BindingMode.TwoWay);
         public object ParentElement
         {
-            get { return (object)GetValue(ParentElementProperty); }
+            get { return GetValue(ParentElementProperty); }
             set { SetValue(ParentElementProperty, value); }
         }
         public static readonly BindableProperty ParentElementProperty = BindableProperty.Create("ParentElement", typeof(object), typeof(ArticleListTemplate), null, BindingMode.TwoWay);
         public object ChildElement
         {
-            get { return (object)GetValue(ChildElementProperty); }
+            get { return GetValue(ChildElementProperty); }
             set { SetValue(ChildElementProperty, value); }
         }
         public static readonly BindableProperty ChildElementProperty = BindableProperty.Create("ChildElement", typeof(object), typeof(ArticleListTemplate), null, BindingMode.TwoWay);

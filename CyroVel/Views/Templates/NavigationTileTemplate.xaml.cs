@@ -4,7 +4,7 @@ using Xamarin.Forms.Xaml;
 namespace CyroVel.Views.Templates
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    [global::Xamarin.Forms.Internals.PreserveAttribute(AllMembers = true)]
+    [Preserve(AllMembers = true)]
     public partial class NavigationTileTemplate : Grid
     {
         public NavigationTileTemplate()
