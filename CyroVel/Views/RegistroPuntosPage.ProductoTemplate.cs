@@ -112,7 +112,7 @@ namespace CyroVel.Views {
                 totalLabel.VerticalOptions = LayoutOptions.Center;
                 totalStack.Children.Add(totalLabel);
 
-                botonBorrar.SetBinding(SfButton.CommandProperty, new Binding("BindingContext.BorrarCommand", source: FindReference("AddContact")));
+                botonBorrar.SetBinding(SfButton.CommandProperty, new Binding("BindingContext.BorrarCommand", source: FindReference("RegistroPuntosForm")));
                 botonBorrar.SetBinding(SfButton.CommandParameterProperty, new Binding("."));
                 botonBorrar.Style = (Style)FindResource("IconButtonStyle");
                 botonBorrar.SetValue(SfButton.FontSizeProperty, 25d);

@@ -29,7 +29,7 @@ namespace CyroVel.Views
             {
                 StyleId = "backButton"
             };
-            backButton.SetBinding(SfButton.CommandProperty, new Binding("BindingContext.BackButtonCommand", source: FindByName("AddContact")));
+            backButton.SetBinding(SfButton.CommandProperty, new Binding("BindingContext.BackButtonCommand", source: FindByName("RegistroPuntosForm")));
             backButton.SetValue(SfButton.CommandParameterProperty, backButton);
             backButton.Style = (Style)FindResource("IconButtonStyle");
             backButton.Text = (string)FindResource("Back");
@@ -42,7 +42,7 @@ namespace CyroVel.Views
             };
 
             var submitButton = new SfButton();
-            submitButton.SetBinding(SfButton.CommandProperty, new Binding("BindingContext.SubmitCommand", source: FindByName("AddContact")));
+            submitButton.SetBinding(SfButton.CommandProperty, new Binding("BindingContext.SubmitCommand", source: FindByName("RegistroPuntosForm")));
             submitButton.Style = (Style)FindResource("IconButtonStyle");
             submitButton.SetValue(SfButton.FontSizeProperty, 25d);
             submitButton.SetValue(SfButton.FontFamilyProperty, "FontIcons2");
