@@ -41,13 +41,13 @@ namespace CyroVel.Views {
             EmailValidationLabel = new Label();
             PasswordEntry = new BorderlessEntry();
             PasswordValidationLabel = new Label();
-            ForgotPasswordLabel = new SfButton();
+            ForgotPasswordButton = new SfButton();
 
             RegisterName(nameScope, "EmailEntry", EmailEntry);
             RegisterName(nameScope, "EmailValidationLabel", EmailValidationLabel);
             RegisterName(nameScope, "PasswordEntry", PasswordEntry);
             RegisterName(nameScope, "PasswordValidationLabel", PasswordValidationLabel);
-            RegisterName(nameScope, "ForgotPasswordLabel", ForgotPasswordLabel);
+            RegisterName(nameScope, "ForgotPasswordButton", ForgotPasswordButton);
 
             var resources = new ResourceDictionary();
             Resources = resources;
@@ -173,15 +173,15 @@ namespace CyroVel.Views {
             formGrid.Children.Add(passwordLayout);
 
             // Forgot password
-            Grid.SetRow(ForgotPasswordLabel, 4);
-            ForgotPasswordLabel.Margin = new Thickness(0, 16);
-            ForgotPasswordLabel.SetBinding(SfButton.CommandProperty, "ForgotPasswordCommand");
-            ForgotPasswordLabel.FontSize = 12;
-            ForgotPasswordLabel.HorizontalOptions = LayoutOptions.End;
-            ForgotPasswordLabel.Style = (Style)FindResource("TransparentButtonStyle");
-            ForgotPasswordLabel.Text = "OLVIDASTE LA CONTRASEÑA?";
-            ForgotPasswordLabel.SetDynamicResource(SfButton.TextColorProperty, "Gray-800");
-            formGrid.Children.Add(ForgotPasswordLabel);
+            Grid.SetRow(ForgotPasswordButton, 4);
+            ForgotPasswordButton.Margin = new Thickness(0, 16);
+            ForgotPasswordButton.SetBinding(SfButton.CommandProperty, "ForgotPasswordCommand");
+            ForgotPasswordButton.FontSize = 12;
+            ForgotPasswordButton.HorizontalOptions = LayoutOptions.End;
+            ForgotPasswordButton.Style = (Style)FindResource("TransparentButtonStyle");
+            ForgotPasswordButton.Text = "OLVIDASTE LA CONTRASEÑA?";
+            ForgotPasswordButton.SetDynamicResource(SfButton.TextColorProperty, "Gray-800");
+            formGrid.Children.Add(ForgotPasswordButton);
 
             // Login
             Grid.SetRow(loginButton, 5);

@@ -15,7 +15,7 @@ namespace CyroVel.Views
         private BorderlessEntry PasswordEntry;
         private Label PasswordValidationLabel;
         private Label EmailValidationLabel;
-        private Syncfusion.XForms.Buttons.SfButton ForgotPasswordLabel;
+        private Syncfusion.XForms.Buttons.SfButton ForgotPasswordButton;
 
         public SimpleLoginPage()
         {
